@@ -1,0 +1,62 @@
+using System.Data;
+using Bradaren.NXpcFramework.Classes.Generic;
+using Microsoft.Win32;
+using Bradaren.NXpmb;
+
+namespace Bradaren.LMS
+{
+    /// <summary>
+    /// Connection settings are read from the current user's registry on every property access, and
+    /// none of the values are cached.
+    /// </summary>
+    public class Settings
+    {
+        public static string ServerName
+        {
+            get
+            {
+				// The key is opened for writing although it is only read, so the call needs write
+				// access to it.
+				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				// A missing settings key gives an empty string, but a missing value under an
+				// existing key gives null.
+				if (key == null)
+					return string.Empty;
+				return (string)key.GetValue(AppParameters.RegkeyServerName);
+			}
+		}
+		public static string DBName
+		{
+			get
+			{
+				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				if (key == null)
+					return string.Empty;
+				return (string)key.GetValue(AppParameters.RegkeyDBName);
+			}
+		}
+
+
+		public static string DBUsername
+		{
+			get
+			{
+				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				if (key == null)
+					return string.Empty;
+				return (string)key.GetValue(AppParameters.RegkeyDBUserName);
+			}
+		}
+		
+		public static string DBPassword
+		{
+			get
+			{
+				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				if (key == null)
+					return string.Empty;
+				return (string)key.GetValue(AppParameters.RegkeyDBPassword);
+			}
+		}
+    }
+}
