@@ -1,8 +1,5 @@
 using System;
 using System.Data;
-using Bradaren.Faraghat;
-using Bradaren.RadSection;
-using Bradaren.Radtap;
 using Bradaren.Bridadex;
 
 namespace Bradaren {

@@ -258,6 +258,13 @@ namespace Bradaren
             #endregion //Properties
 
             #region Methods
+
+            /// <summary>
+            /// A protection hook of the product; it has nothing to do here.
+            /// </summary>
+            public static void SwitchAssemblyAssociation()
+            {
+            }
             #endregion //Methods
         }
     }

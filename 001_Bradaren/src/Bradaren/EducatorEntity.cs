@@ -1,6 +1,3 @@
-using Bradaren.Faraghat;
-using Bradaren.RadSection;
-using Bradaren.Radtap;
 using Bradaren.Bridadex;
 
 namespace Bradaren {

@@ -296,12 +296,11 @@ namespace Bradaren
             for (int i = 0; i <= aryTags.Length - 1; i++)
             {
                 tg = "<" + aryTags[i];
-                // Each tag is tried with both a "<" prefix and a "/" prefix. The check is "> 0",
-                // so a match at index 0 does not count.
-                if (strText.IndexOf(tg) > 0)
+                // Each tag is tried with both a "<" prefix and a "/" prefix, anywhere in the text.
+                if (strText.IndexOf(tg) >= 0)
                     return true;
                 tg = "/" + aryTags[i];
-                if ((strText.IndexOf(tg) > 0))
+                if ((strText.IndexOf(tg) >= 0))
                     return true;
             }
 
@@ -952,9 +951,9 @@ namespace Bradaren
             strText = strText.Replace(",", "");
             strText = strText.Replace("/", "");
             strText = strText.Replace(" ", "");
-            strText = strText.Replace(".", "٫");
+            strText = strText.Replace("٫", ".");
             strText = strText.Replace(",", "٬");
-            strText = strText.Replace(".", ",");
+            strText = strText.Replace("٬", "");
 
             // The bool is passed on, so the overload with replaceExtra is used here.
             strText = strText.FromPersianDigit(replaceExtraSign);

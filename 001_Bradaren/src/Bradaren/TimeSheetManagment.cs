@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Xml;
 using System.Windows.Forms;
-using NPRSamanehGlobal;
 
 namespace Bradaren
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Data;
-using NXpdt.DataBase;
-using NXpmb;
 using Bradaren;
-using NXpdp;
 namespace Quavarel
 {
     public class UserManagment

@@ -1,4 +1,4 @@
-using NXpdt;
+using NXpdt = Bradaren;
 using Bradaren.LMS;
 
 namespace Bradaren.Bridadex

@@ -1,4 +1,3 @@
-using NXpsdp;
 using Bradaren.LMS;
 
 namespace Bradaren.Bridadex

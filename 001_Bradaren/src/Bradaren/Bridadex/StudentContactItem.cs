@@ -1,8 +1,5 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Bradaren.StockAction;
-using Bradaren.StockValues;
-using C1.Win.C1FlexGrid;
 namespace Bradaren.Bridadex {
     public class StudentContactItem {
         [MethodImpl(MethodImplOptions.NoInlining)]

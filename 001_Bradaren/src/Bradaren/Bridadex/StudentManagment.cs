@@ -7,11 +7,6 @@ using System.Web;
 using System.Timers;
 using System.Runtime.CompilerServices;
 
-using MemMan;
-using Bradaren.CarPlate.Plate;
-using Bradaren.CarPlate.Error;
-using Bradaren.CarPlate.Operation;
-using Bradaren.CarPlate.WebServices;
 
 namespace Bradaren.Bridadex
 {

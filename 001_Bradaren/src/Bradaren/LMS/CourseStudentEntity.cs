@@ -1,6 +1,5 @@
 #region
 
-using Bradaren.NXpcFramework.Classes.Generic;
 
 #endregion
 

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using Bradaren.NXpcFramework.Classes.Generic;
-using Bradaren.NXpmb;
 
 namespace Bradaren.LMS
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using System.Data;
-using Bradaren.Calendar;
 
 namespace Bradaren.LMS
 {

@@ -1,7 +1,5 @@
 using System.Data;
-using Bradaren.NXpcFramework.Classes.Generic;
 using Microsoft.Win32;
-using Bradaren.NXpmb;
 
 namespace Bradaren.LMS
 {

@@ -2,12 +2,9 @@ using System;
 using System.Collections;
 
 using Bradaren;
-using Bradaren.NXpdt;
-using Bradaren.NXpsdp;
 using Bradaren.Bridadex;
 
 using Quavarel.SpecialSend;
-using Quavarel.Comon;
 
 namespace Quavarel.SpecialSend
 {

@@ -2,8 +2,9 @@ using System;
 using System.Data;
 
 using Bradaren.LMS;
-using NXhlman;
-using NXpdt;
+using NXhlman = Bradaren;
+using NXpsdp = Bradaren;
+using NXpdt = Bradaren;
 
 namespace Bradaren.Ranandegi.Entities
 {

@@ -1,0 +1,178 @@
+// Stand-in for System.Data.OleDb, which has no working provider under Mono: the members that the
+// library calls, handing on to Mono.Data.Sqlite. A Jet connection string opens the SQLite file
+// named by Data Source, a SQLOLEDB one the file named by Initial Catalog; a file that does not
+// exist is not created. SQL is handed on as written, except for SELECT TOP n, N'...' and
+// @@IDENTITY, which SQLite lacks.
+using System;
+using System.Data;
+using System.IO;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace System.Data.OleDb
+{
+    public class OleDbConnection : IDisposable
+    {
+        internal SqliteConnection m_sqlite;
+
+        public OleDbConnection(string connectionString)
+        {
+            ConnectionString = connectionString;
+        }
+
+        public string ConnectionString { get; set; }
+
+        public void Open()
+        {
+            string strProvider = "", strDataSource = "", strCatalog = "";
+            foreach (string strPair in (ConnectionString ?? "").Split(';'))
+            {
+                int nEqual = strPair.IndexOf('=');
+                if (nEqual < 0)
+                    continue;
+                string strKey = strPair.Substring(0, nEqual).Trim().ToLowerInvariant();
+                string strValue = strPair.Substring(nEqual + 1).Trim().Replace('\\', '/');
+                if (strKey == "provider") strProvider = strValue;
+                else if (strKey == "data source") strDataSource = strValue;
+                else if (strKey == "initial catalog") strCatalog = strValue;
+            }
+
+            string strFile;
+            if (strProvider.StartsWith("SQLOLEDB", StringComparison.OrdinalIgnoreCase))
+                strFile = strCatalog;
+            else if (strProvider.StartsWith("Microsoft.Jet.OLEDB", StringComparison.OrdinalIgnoreCase))
+                strFile = strDataSource;
+            else
+                throw new InvalidOperationException("The provider is not supported: " + strProvider);
+            if (!File.Exists(strFile))
+                throw new FileNotFoundException("The database file does not exist.", strFile);
+
+            m_sqlite = new SqliteConnection("Data Source=" + strFile);
+            m_sqlite.Open();
+        }
+
+        public void Close()
+        {
+            if (m_sqlite != null)
+                m_sqlite.Close();
+            m_sqlite = null;
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+    }
+
+    public class OleDbCommand : IDisposable
+    {
+        public OleDbCommand(string cmdText, OleDbConnection connection)
+        {
+            CommandText = cmdText;
+            Connection = connection;
+        }
+
+        public string CommandText { get; set; }
+
+        public OleDbConnection Connection { get; set; }
+
+        public int ExecuteNonQuery()
+        {
+            using (SqliteCommand cmd = Translate())
+                return cmd.ExecuteNonQuery();
+        }
+
+        public object ExecuteScalar()
+        {
+            using (SqliteCommand cmd = Translate())
+                return cmd.ExecuteScalar();
+        }
+
+        public OleDbDataReader ExecuteReader()
+        {
+            return new OleDbDataReader(Translate().ExecuteReader());
+        }
+
+        public void Dispose()
+        {
+        }
+
+        internal SqliteCommand Translate()
+        {
+            if (Connection == null || Connection.m_sqlite == null)
+                throw new InvalidOperationException("The connection is not open.");
+            return new SqliteCommand(ToSqlite(CommandText), Connection.m_sqlite);
+        }
+
+        /// <summary>
+        /// SELECT TOP n ... becomes SELECT ... LIMIT n, N'...' becomes '...' and @@IDENTITY
+        /// becomes last_insert_rowid(); nothing else is rewritten.
+        /// </summary>
+        internal static string ToSqlite(string strSql)
+        {
+            strSql = Regex.Replace(strSql, @"(?<![\w'])N'", "'");
+            strSql = Regex.Replace(strSql, @"@@IDENTITY", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            Match mTop = Regex.Match(strSql, @"\bSELECT\s+TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
+            if (mTop.Success)
+            {
+                string strRest = strSql.Substring(mTop.Index + mTop.Length).TrimEnd();
+                bool bSemicolon = strRest.EndsWith(";");
+                strSql = strSql.Substring(0, mTop.Index) + "SELECT " + strRest.TrimEnd(';')
+                    + " LIMIT " + mTop.Groups[1].Value + (bSemicolon ? ";" : "");
+            }
+            return strSql;
+        }
+    }
+
+    public class OleDbDataReader : IDisposable
+    {
+        private readonly SqliteDataReader m_reader;
+
+        internal OleDbDataReader(SqliteDataReader reader)
+        {
+            m_reader = reader;
+        }
+
+        public bool HasRows
+        {
+            get { return m_reader.HasRows; }
+        }
+
+        public object this[string name]
+        {
+            get { return m_reader[name]; }
+        }
+
+        public bool Read()
+        {
+            return m_reader.Read();
+        }
+
+        public void Close()
+        {
+            m_reader.Close();
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+    }
+
+    public class OleDbDataAdapter
+    {
+        private readonly OleDbCommand m_command;
+
+        public OleDbDataAdapter(OleDbCommand selectCommand)
+        {
+            m_command = selectCommand;
+        }
+
+        public int Fill(DataTable dataTable)
+        {
+            using (SqliteCommand cmd = m_command.Translate())
+            using (SqliteDataAdapter adapter = new SqliteDataAdapter(cmd))
+                return adapter.Fill(dataTable);
+        }
+    }
+}
