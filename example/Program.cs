@@ -1,35 +1,36 @@
 using System;
 using System.IO;
 using Bradaren;
+using Bradaren.Bridadex;
 using Microsoft.Win32;
 
-// Does the installer's part (database file from the shipped schema, registry values), then
-// calls the library and prints what came back.
+// Does the installer's part (database files from the shipped schema, registry values), then
+// adds a student through the library and reads it back.
 class Program
 {
+    static string CreateDatabase(string strFile)
+    {
+        File.WriteAllBytes(strFile, new byte[0]);
+        string strSchema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema", "Samaneh.sql"));
+        DataBaseEx.ExecuteNonQuery(strSchema, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFile);
+        return strFile;
+    }
+
     static void Main()
     {
-        string strFolder = Path.Combine(Path.GetTempPath(), "bradaren-example");
+        string strFolder = Path.Combine(Path.GetTempPath(), "bradaren-example-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(strFolder);
-        string strDatabase = Path.Combine(strFolder, "Samaneh.mdb");
-        string strConnection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strDatabase;
-        File.WriteAllBytes(strDatabase, new byte[0]);
-        string strSchema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema", "Samaneh.sql"));
-        DataBaseEx.ExecuteNonQuery(strSchema, strConnection);
-
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Quavarel.AppParameters.RegisterySettingKey))
         {
             key.SetValue(Quavarel.AppParameters.RegkeySamanehDBType, (int)DatabaseTypes.Access);
-            key.SetValue(Quavarel.AppParameters.RegkeySamanehDBFilePath, strDatabase);
-            key.SetValue(Quavarel.AppParameters.RegkeyInstitueName, "Bradaren".Encrypt());
+            key.SetValue(Quavarel.AppParameters.RegkeySamanehDBFilePath, CreateDatabase(Path.Combine(strFolder, "Samaneh.mdb")));
+            key.SetValue(Quavarel.AppParameters.RegkeyArchiveDBFilePath, CreateDatabase(Path.Combine(strFolder, "Archive.mdb")));
         }
 
-        DataBaseEx db = new DataBaseEx("Setting", DatabaseTypes.Access, strConnection);
-        db.AddField("NameCAPTION", "SessionPriceCAPTION");
-        db.AddField("IntValueCAPTION", 250000);
-        db.AddField("ValueCAPTION", PersianDateTime.Now.ToString("Y/M/D", true));
-        int nID = db.Insert();
-        Console.WriteLine("Institute: " + Quavarel.Settings.ShortOwnerName);
-        Console.WriteLine("Setting " + nID + ": " + DataBaseEx.ExecuteScalar("SELECT IntValueCAPTION FROM Setting WHERE ID = " + nID, strConnection));
+        StudentEntity student = new StudentEntity { Name = "Sara", Family = "Ahmadi", NationalID = "0012345678", RegDate = PersianDateTime.Now.Date, Active = true };
+        int nID = StudentManagment.AddStudent(student);
+        StudentEntity loaded = StudentManagment.GetStudent(nID);
+        Console.WriteLine("Student " + loaded.ID + ": " + loaded.Name + " " + loaded.Family + ", national ID " + loaded.NationalID
+            + ", registered " + PersianDateTime.FromCompactFormat(loaded.RegDate).ToString("YYYY/MM/DD", true));
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Bradaren.Bridadex;
+using Bradaren.Samaneh;
 
 namespace Bradaren
 {

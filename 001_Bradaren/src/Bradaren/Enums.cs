@@ -21,4 +21,23 @@ namespace Bradaren
         OldPanel,
         NewPanel
     }
+
+    /// <summary>
+    /// The kind of one block of an educator's day in EduWorkTimeManagment.GetHours.
+    /// </summary>
+    public enum HourTypes
+    {
+        Work = 0,
+        Rest
+    }
+
+    /// <summary>
+    /// The rest that an educator's day holds: none, or a one- or two-hour block.
+    /// </summary>
+    public enum EducatorWorkTimeRestTypes
+    {
+        NoRest = 0,
+        OneHour,
+        TwoHour
+    }
 }

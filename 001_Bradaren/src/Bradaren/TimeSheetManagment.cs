@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Xml;
 using System.Windows.Forms;
+using Bradaren.Bridadex;
 
 namespace Bradaren
 {
@@ -20,7 +21,7 @@ namespace Bradaren
             // Session session status
             public const int TS_SESSION_NONE = 0;//Session has not been initially registered
             /// <summary>
-            /// Queries compare TransID against the literal 861, so that text must change along with
+            /// Queries compare TransactID against the literal 861, so that text must change along with
             /// this value.
             /// </summary>
             public const int TS_SESSION_TEMP = 861;//Session has been temporarily registered
@@ -140,11 +141,11 @@ namespace Bradaren
                 if (nTimeSheetID <= 0)
                     return false;
                 DataBaseEx db = new DataBaseEx(this.TimeSheetTableName, this.DatabaseType, this.ConnectionString);
-                string strCommand = @"SELECT * FROM [TimeSheet] WHERE ([TimeSheetID] = );";
+                string strCommand = @"SELECT * FROM [TimeSheet] WHERE ([TimeSheetID] = @TimeSheetID);";
                 // The placeholder "[TimeSheet]" is swapped for the configured table name before
                 // the ID is put in.
                 strCommand = strCommand.Replace("[TimeSheet]", this.TimeSheetTableName);
-                strCommand = strCommand.Replace("", nTimeSheetID.ToString());
+                strCommand = strCommand.Replace("@TimeSheetID", nTimeSheetID.ToString());
                 db.Command = strCommand;
                 DataTable dtTimeSheet = db.Execute();
                 // A null table and an empty result both report false, leaving the entity
@@ -185,15 +186,14 @@ namespace Bradaren
 
             public TimeSheetEntity GetTimeSheet()
             {
-                // This returns a new empty entity, not the one loaded into TimeSheet.
-                return new TimeSheetEntity();
+                return this.TimeSheet;
             }
 
 
             public static TimeSheetEntity GetTimeSheet(int nTimeSheetID)
             {
-                // The constructor loads the row by ID, but only the result of the instance
-                // GetTimeSheet is returned.
+                // The constructor loads the row by ID; an ID that is not found gives an empty
+                // entity.
                 TimeSheetManagment ts = new TimeSheetManagment(nTimeSheetID);
                 return ts.GetTimeSheet();
             }
@@ -259,7 +259,7 @@ namespace Bradaren
 
                 // The row is chosen by TimeSheetID, while remove and activate choose rows by
                 // AttendID.
-                return db.Update("[TimeSheetID]" + this.TimeSheet.ID.ToString());
+                return db.Update("[TimeSheetID] = " + this.TimeSheet.ID.ToString());
             }
 
 
@@ -275,7 +275,7 @@ namespace Bradaren
             {
                 DataBaseEx db = new DataBaseEx(this.TimeSheetTableName, this.DatabaseType, this.ConnectionString);
                 // Delete matches on AttendID (AID), so every row that shares that AID is removed.
-                return db.Delete("[AttendID]" + this.TimeSheet.AID.ToString());
+                return db.Delete("[AttendID] = " + this.TimeSheet.AID.ToString());
             }
 
 
@@ -295,7 +295,7 @@ namespace Bradaren
                 DataBaseEx db = new DataBaseEx(this.TimeSheetTableName, this.DatabaseType, this.ConnectionString);
                 db.AddField("Active", bActivate);
                 // Only the Active column is written. Rows are selected by the loaded AttendID.
-                return db.Update("[AttendID]" + this.TimeSheet.AID.ToString());
+                return db.Update("[AttendID] = " + this.TimeSheet.AID.ToString());
             }
 
 
@@ -312,9 +312,9 @@ namespace Bradaren
             {
                 // Only active rows are counted. AddTimeSheet uses this as its site-occupied check.
                 string sql = @"SELECT COUNT(TimeSheetID) FROM [TimeSheet] 
-                                                        WHERE (SiteID = ) AND (Active = True);";
+                                                        WHERE (SiteID = @SiteID) AND (Active = True);";
                 sql = sql.Replace("[TimeSheet]", AppParameters.TimeSheetTableName);
-                sql = sql.Replace("", nSiteID.ToString());
+                sql = sql.Replace("@SiteID", nSiteID.ToString());
                 OleDbCommand dbCmd = new OleDbCommand(sql, new OleDbConnection(AppParameters.ConnectionString));
                 try
                 {
@@ -340,21 +340,21 @@ namespace Bradaren
             public static int SessionCountByDateTime(int nEducatorID, int nDate, int nStartTime, bool bCountCanceledSessions)
             {
                 string sql = @"SELECT COUNT(TimeSheetID) FROM [TimeSheet] 
-                                                    WHERE (EducatorID = ) AND
-                                                          (Date = ) AND
-                                                          (StartTime = )  
+                                                    WHERE (EducatorID = @EducatorID) AND
+                                                          (Date = @Date) AND
+                                                          (StartTime = @StartTime)  
                                                           /////";
                 sql = sql.Replace("[TimeSheet]", AppParameters.TimeSheetTableName);
-                sql = sql.Replace("", nEducatorID.ToString());
-                sql = sql.Replace("", nDate.ToString());
-                sql = sql.Replace("", nStartTime.ToString());
+                sql = sql.Replace("@EducatorID", nEducatorID.ToString());
+                sql = sql.Replace("@Date", nDate.ToString());
+                sql = sql.Replace("@StartTime", nStartTime.ToString());
 
-                // When true, rows with TransID 861 (TS_SESSION_TEMP) are left out. When false,
+                // When true, rows with TransactID 861 (TS_SESSION_TEMP) are left out. When false,
                 // every row in the slot is counted.
                 if (bCountCanceledSessions)
                 {
                     //Count all non-temporary sessions
-                    sql = sql.Replace("/////", "AND (TransID <> 861)");
+                    sql = sql.Replace("/////", "AND (TransactID <> 861)");
                 }
                 else
                     sql = sql.Replace("/////", "");
@@ -383,7 +383,7 @@ namespace Bradaren
                                                 AppParameters.DatabaseType,
                                                 AppParameters.ConnectionString);
                 db.AddField("SiteID", nSiteID);
-                return db.Update("[AttendID]" + nAID.ToString());
+                return db.Update("[AttendID] = " + nAID.ToString());
             }
 
 
@@ -392,9 +392,9 @@ namespace Bradaren
             {
                 // ExecuteScalar gives the first row's AttendID, so if several rows share the site
                 // only one is returned.
-                string sql = @"SELECT AttendID FROM [TimeSheet] WHERE (SiteID = );";
+                string sql = @"SELECT AttendID FROM [TimeSheet] WHERE (SiteID = @SiteID);";
                 sql = sql.Replace("[TimeSheet]", AppParameters.TimeSheetTableName);
-                sql = sql.Replace("", nSiteID.ToString());
+                sql = sql.Replace("@SiteID", nSiteID.ToString());
                 OleDbCommand dbCmd = new OleDbCommand(sql, new OleDbConnection(AppParameters.ConnectionString));
                 try
                 {
@@ -478,9 +478,9 @@ namespace Bradaren
                 // Temp mode clears only active temporary sessions on exactly that date. Otherwise
                 // it clears active non-temporary sessions on or after that date.
                 if (bTempSession)
-                    strTimeSheetSQL = strTimeSheetSQL.Replace("/////", "(Active = True) AND (TransID = 861) AND [Date] = ");
+                    strTimeSheetSQL = strTimeSheetSQL.Replace("/////", "(Active = True) AND (TransactID = 861) AND [Date] = ");
                 else
-                    strTimeSheetSQL = strTimeSheetSQL.Replace("/////", "(Active = True) AND (TransID <> 861) AND [Date] >= ");
+                    strTimeSheetSQL = strTimeSheetSQL.Replace("/////", "(Active = True) AND (TransactID <> 861) AND [Date] >= ");
 
                 OleDbCommand dbCmdTimeSheet = new OleDbCommand(strTimeSheetSQL, new OleDbConnection(AppParameters.ConnectionString));
                 try

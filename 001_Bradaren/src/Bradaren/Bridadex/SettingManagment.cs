@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Bradaren.Samaneh;
 
 namespace Bradaren.Bridadex
 {
@@ -324,10 +325,9 @@ namespace Bradaren.Bridadex
             {
                 cmDB.Connection.Open();
                 int nID = Formatting.ToInt32(cmDB.ExecuteScalar());
-                // An empty table makes MAX return null, which is read as 0, so the first ID is 0
-                // rather than 1.
+                // An empty table makes MAX return null, which is read as 0, so the first ID is 1.
                 if (nID <= 0)
-                    return 0;
+                    return 1;
 
                 // For example, if MAX(ID) is 7, the next ID is 8.
                 return nID + 1;

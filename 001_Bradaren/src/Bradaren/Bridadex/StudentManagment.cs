@@ -6,6 +6,7 @@ using System.Data;
 using System.Web;
 using System.Timers;
 using System.Runtime.CompilerServices;
+using Bradaren.Samaneh;
 
 
 namespace Bradaren.Bridadex
@@ -228,7 +229,7 @@ namespace Bradaren.Bridadex
             db.AddField("Fee", Student.TheoryFee);
             db.AddField("PictureFile", Student.PhotoFilePath, -1);
             db.AddField("Class_ID", Student.ClassID);
-            db.AddField("MilitaryStatus", Formatting.ToInt32(Students.Groups.P3));
+            db.AddField("MilitaryStatus", (int)Student.MilitaryStatus);
             db.AddField("AcceptTheory", Student.AcptTheory);
             db.AddField("AcceptTheoryDate", Student.AcptTheoryDate);
             db.AddField("TSAllow", Student.TSAllow);
