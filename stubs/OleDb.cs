@@ -82,10 +82,19 @@ namespace System.Data.OleDb
                 return cmd.ExecuteNonQuery();
         }
 
+        /// <summary>
+        /// SQLite gives every integer as Int64; OleDb gives an integer that fits as Int32, as Jet
+        /// and SQL Server do for their int columns and COUNT.
+        /// </summary>
         public object ExecuteScalar()
         {
             using (SqliteCommand cmd = Translate())
-                return cmd.ExecuteScalar();
+            {
+                object objResult = cmd.ExecuteScalar();
+                if (objResult is long && (long)objResult >= int.MinValue && (long)objResult <= int.MaxValue)
+                    return (int)(long)objResult;
+                return objResult;
+            }
         }
 
         public OleDbDataReader ExecuteReader()

@@ -56,5 +56,18 @@ namespace Bradaren.Tests
             SetValue(Quavarel.AppParameters.RegkeyArchiveDBFilePath, CreateDatabase(Path.Combine(strFolder, "Archive.mdb"), "Samaneh"));
             return strFolder;
         }
+
+        /// <summary>
+        /// The site database, a SQL Server database that the stand-in keeps in the file named by
+        /// the database name.
+        /// </summary>
+        public static void Site()
+        {
+            string strFile = CreateDatabase(Path.Combine(NewFolder(), "Site.db"), "Site");
+            SetValue(LMS.AppParameters.RegkeyServerName, "localhost");
+            SetValue(LMS.AppParameters.RegkeyDBName, strFile);
+            SetValue(LMS.AppParameters.RegkeyDBUserName, "site");
+            SetValue(LMS.AppParameters.RegkeyDBPassword, "secret");
+        }
     }
 }

@@ -136,7 +136,7 @@ namespace Bradaren
 
             DataBaseEx dbAccounts = new DataBaseEx(AccountsViewName, DatabaseType, ConnectionString);
             // The id is an int, so inlining it into the SQL cannot inject text.
-            String strSql = "SELECT * FROM #TABLENAME# WHERE ID ={#ID#}";
+            String strSql = "SELECT * FROM #TABLENAME# WHERE ID =#ID#";
             strSql = strSql.Replace("#TABLENAME#", AccountsViewName);
             strSql = strSql.Replace("#ID#", nAccountsID.ToString());
             dbAccounts.Command = strSql;
@@ -346,11 +346,9 @@ namespace Bradaren
         public static bool? IsExistOnSite(int nClientID)
         {
             #region Sql Statement
-            // These fragments join with no spaces between them, so the final text reads
-            // "COUNT(*)FROM" and "#TABLENAME#WHERE" once concatenated.
             string strSql =
-            "SELECT COUNT(*)" +
-            "FROM    #TABLENAME#" +
+            "SELECT COUNT(*) " +
+            "FROM    #TABLENAME# " +
             "WHERE    ClientID = #ClientID#";
             #endregion
 

@@ -213,7 +213,7 @@ namespace Bradaren
             }
 
             // The row is chosen by Teacher.ID, so the entity must already carry the stored ID.
-            return dbEx.Update("WHERE ID=" + this.Teacher.ID.ToString());
+            return dbEx.Update("ID=" + this.Teacher.ID.ToString());
         }
 
         public static bool EditTeacher(TeacherEntity entityTeacher, bool updateAccount, bool updatePic, bool updateResume)
@@ -227,7 +227,7 @@ namespace Bradaren
         {
             DataBaseEx dbEx = new DataBaseEx(TeacherTableName, TeacherManagment.DatabaseType, TeacherManagment.ConnectionString);
 
-            return dbEx.Delete("WHERE ID=" + this.Teacher.ID.ToString());
+            return dbEx.Delete("ID=" + this.Teacher.ID.ToString());
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace Bradaren
             DataBaseEx dbEx = new DataBaseEx(TeacherTableName, TeacherManagment.DatabaseType, TeacherManagment.ConnectionString);
             dbEx.AddField("Active", bActivate);
 
-            return dbEx.Update("WHERE ID=" + this.Teacher.ID.ToString());
+            return dbEx.Update("ID=" + this.Teacher.ID.ToString());
         }
 
         public static bool ActivateTeacher(int nTeacherID, bool bActivate)

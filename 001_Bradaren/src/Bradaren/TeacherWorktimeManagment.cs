@@ -153,7 +153,7 @@ namespace Bradaren
             dbEx.AddField("RestAfter",    TeacherWorktime.RestAfter);
             dbEx.AddField("RestDuration", TeacherWorktime.RestDuration);
 
-            return dbEx.Update("WHERE ID=" + this.TeacherWorktime.ID.ToString());
+            return dbEx.Update("ID=" + this.TeacherWorktime.ID.ToString());
         }
 
         public static bool EditTeacherWorktime(TeacherWorktimeEntity entityTeacherWorktime)
@@ -167,7 +167,7 @@ namespace Bradaren
         {
             DataBaseEx dbEx = new DataBaseEx(this.TeacherWorktimeTableName, this.DatabaseType, this.ConnectionString);
 
-            return dbEx.Delete("WHERE ID=" + this.TeacherWorktime.ID.ToString());
+            return dbEx.Delete("ID=" + this.TeacherWorktime.ID.ToString());
         }
 
         public static bool RemoveTeacherWorktime(int nTeacherWorktimeID)
@@ -217,7 +217,7 @@ namespace Bradaren
             DataBaseEx dbEx = new DataBaseEx(this.TeacherWorktimeTableName, this.DatabaseType, this.ConnectionString);
             dbEx.AddField("Active", bActivate);
 
-            return dbEx.Update("WHERE ID=" + this.TeacherWorktime.ID.ToString());
+            return dbEx.Update("ID=" + this.TeacherWorktime.ID.ToString());
         }
 
         public static bool ActivateTeacherWorktime(int nTeacherWorktimeID, bool bActivate)

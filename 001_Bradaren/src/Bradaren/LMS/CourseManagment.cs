@@ -182,9 +182,7 @@ namespace Bradaren.LMS
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CourseEntity GetCourse()
 		{
-			CourseEntity course = new CourseEntity();
-
-			return course;
+			return this.Course;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -304,7 +302,7 @@ namespace Bradaren.LMS
 
 			// The row is chosen by Course.ID, so Course must already be loaded or assigned with a
 			// stored ID.
-			if (dbEx.Update("WHERE ID = " + this.Course.ID.ToString()) == false)
+			if (dbEx.Update("ID = " + this.Course.ID.ToString()) == false)
 			{
 				return false;
 			}
@@ -328,7 +326,7 @@ namespace Bradaren.LMS
 			DataBaseEx dbEx = new DataBaseEx(CourseTableName, DatabaseType, ConnectionString);
 			// Deletes by the current Course.ID. A course that was never loaded or assigned leaves
 			// the entity's default ID in the WHERE clause.
-			return dbEx.Delete("WHERE ID = " + this.Course.ID.ToString());
+			return dbEx.Delete("ID = " + this.Course.ID.ToString());
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -353,7 +351,7 @@ namespace Bradaren.LMS
 			// untouched.
 			DataBaseEx db = new DataBaseEx(CourseTableName, this.DatabaseType, ConnectionString);
 			db.AddField("Active", bActivate);
-			return db.Update("WHERE ID = " + this.Course.ID.ToString());
+			return db.Update("ID = " + this.Course.ID.ToString());
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -513,7 +511,7 @@ namespace Bradaren.LMS
 		{
 			DataBaseEx db = new DataBaseEx(AppParameters.CourseTableName, AppParameters.SiteDatabaseType, AppParameters.SiteConnectionString);
 			db.AddField("StartDateTime", pdtStartDateTime, PersianDateTimeParts.DateOnly);
-			return db.Update("WHERE ID = " + nCourseClientID.ToString());
+			return db.Update("ID = " + nCourseClientID.ToString());
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -521,7 +519,7 @@ namespace Bradaren.LMS
 		{
 			DataBaseEx db = new DataBaseEx(AppParameters.CourseTableName, AppParameters.SiteDatabaseType, AppParameters.SiteConnectionString);
 			db.AddField("FinishDateTime", pdtFinishDateTime, PersianDateTimeParts.DateOnly);
-			return db.Update("WHERE ID = " + nCourseClientID.ToString());
+			return db.Update("ID = " + nCourseClientID.ToString());
 		}
 		#endregion
 	}

@@ -103,9 +103,7 @@ namespace Bradaren.LMS
 
         public CourseStudentEntity GetCourseStudent()
         {
-            // This returns a new empty entity, not the loaded one, so callers receive only default
-            // values.
-            return new CourseStudentEntity();
+            return this.CourseStudent;
         }
 
         public static CourseStudentEntity GetCourseStudent(int nCourseStudentID)

@@ -157,8 +157,8 @@ namespace Bradaren.LMS
             db.AddField("CourseID", Session.CourseID);
             db.AddField("TeacherID", Session.TeacherID);
             db.AddField("Headings", Session.Headings, -1);
-            db.AddField("StartDateTime", Session.StartDateTime, PersianDateTime.PersianDateTimeParts.ToCompactFormat);
-            db.AddField("FinishDateTime", Session.FinishDateTime, PersianDateTime.PersianDateTimeParts.ToCompactFormat);
+            db.AddField("StartDateTime", Session.StartDateTime, PersianDateTimeParts.CompactFormat);
+            db.AddField("FinishDateTime", Session.FinishDateTime, PersianDateTimeParts.CompactFormat);
             db.AddField("PlaceID", Session.PlaceID);
             db.AddField("Active", Session.Active);
 
@@ -190,8 +190,8 @@ namespace Bradaren.LMS
             db.AddField("CourseID", Session.CourseID);
             db.AddField("TeacherID", Session.TeacherID);
             db.AddField("Headings", Session.Headings, -1);
-            db.AddField("StartDateTime", Session.StartDateTime, PersianDateTime.PersianDateTimeParts.ToCompactFormat);
-            db.AddField("FinishDateTime", Session.FinishDateTime, PersianDateTime.PersianDateTimeParts.ToCompactFormat);
+            db.AddField("StartDateTime", Session.StartDateTime, PersianDateTimeParts.CompactFormat);
+            db.AddField("FinishDateTime", Session.FinishDateTime, PersianDateTimeParts.CompactFormat);
             db.AddField("PlaceID", Session.PlaceID);
             db.AddField("Active", Session.Active);
 

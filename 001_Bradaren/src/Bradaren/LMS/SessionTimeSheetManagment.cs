@@ -503,13 +503,13 @@ namespace Bradaren.LMS
         }
         public static DataTable GetTable(string strFilter = "", string strSort = "", int topCount = 0)
         {
-            string selectionScript = "SELECT * From [{T}] {COND} {SORT} {TOP}";
+            string selectionScript = "SELECT {TOP} * From [{T}] {COND} {SORT}";
             selectionScript = selectionScript.Replace("{T}", ViewName);
             selectionScript = selectionScript.Replace("{COND}", !String.IsNullOrEmpty(strFilter) ? ("WHERE " + strFilter) : "");
             selectionScript = selectionScript.Replace("{SORT}", !String.IsNullOrEmpty(strSort) ? ("ORDER By " + strSort) : "");
             if (topCount > 0)
             {
-                selectionScript = selectionScript.Replace("{TOP}", topCount.ToString());
+                selectionScript = selectionScript.Replace("{TOP}", "TOP " + topCount.ToString());
             }
             else
             {
@@ -534,7 +534,7 @@ namespace Bradaren.LMS
 
             if (updateDateTime)
             {
-                liRHSStatement.Add("[ScoreDateTime] = " + PersianDateTime.Now.ToString("yyyymmddhhMMss", true));
+                liRHSStatement.Add("[ScoreDateTime] = " + PersianDateTime.Now.ToCompact());
             }
             else
             {
@@ -555,7 +555,7 @@ namespace Bradaren.LMS
         /// </summary>
         public static int UnScoredCount(int studentID)
         {
-            string sql = "SELECT CAST(COUNT(ID) AS INT) AS UnScoredCount FROM {0} WHERE ([HasScore] = 0) AND (StudentID = {1}) AND (((Date = {2}) AND (FinishTime <= {3})) OR(Date <= {4}))";
+            string sql = "SELECT CAST(COUNT(ID) AS INT) AS UnScoredCount FROM {0} WHERE ([HasScore] = 0) AND (StudentID = {1}) AND (((Date = {2}) AND (FinishTime <= {3})) OR(Date < {4}))";
             sql = String.Format(sql, TableName, studentID, PersianDateTime.Now.ToString("yyyyMMdd", true), PersianDateTime.Now.ToString("hhmm", true), PersianDateTime.Now.ToString("yyyyMMdd", true));
             return Formatting.ToInt32( DataBaseEx.ExecuteScalar(sql ,ConnectionString));
         }

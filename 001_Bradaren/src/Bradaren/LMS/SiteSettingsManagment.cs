@@ -203,12 +203,12 @@ namespace Bradaren.LMS
         }
 
         /// <summary>
-        /// Get a new, empty site settings entity
+        /// Get the site settings entity that this instance holds
         /// </summary>
         /// <returns></returns>
         public SiteSettingsEntity GetSiteSettings()
         {
-            return new SiteSettingsEntity();
+            return this.Settings;
         }
 
         /// <summary>

@@ -133,7 +133,7 @@ namespace Bradaren.LMS
         }
         public UserEntity GetUser()
         {
-            return new UserEntity();
+            return this.User;
         }
         public static UserEntity GetUser(int nUserID)
         {

@@ -51,7 +51,7 @@ namespace Bradaren.Ranandegi.Entities
             if (nTeacherSessionScoreID <= 0) return false ;
 
             DataTable dt = DataBaseEx.Execute(
-                "SELECT * FROM TableName WHERE TeacherSessionScoreID=TeacherSessionScoreRecID".
+                "SELECT * FROM TableName WHERE ID=TeacherSessionScoreRecID".
                 Replace("TableName", TableName)
                 .Replace("TeacherSessionScoreRecID", nTeacherSessionScoreID.ToString()),
                 ConnectionString);
@@ -198,7 +198,7 @@ namespace Bradaren.Ranandegi.Entities
             DataBaseEx db = new DataBaseEx(TableName, DatabaseType, ConnectionString);
 
             db.AddField("Enabled", bEnabling);
-            return db.Update("TeacherSessionScoreID=" + TeacherSessionScore.ID.ToString());
+            return db.Update("ID=" + TeacherSessionScore.ID.ToString());
         }
         //------------------------------------------------------------
         public static bool Enabling(int nTeacherSessionScoreID, bool bEnabling)
