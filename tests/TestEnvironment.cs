@@ -69,5 +69,17 @@ namespace Bradaren.Tests
             SetValue(LMS.AppParameters.RegkeyDBUserName, "site");
             SetValue(LMS.AppParameters.RegkeyDBPassword, "secret");
         }
+
+        /// <summary>
+        /// The Quavarel database under a new execution path. SmsManagment keeps the connection
+        /// string it first reads, so it is pointed at the new one.
+        /// </summary>
+        public static void QuavarelDatabase()
+        {
+            string strFolder = NewFolder();
+            CreateDatabase(Path.Combine(strFolder, "09_Database", "09_Database.mdb"), "Quavarel");
+            SetValue(Quavarel.AppParameters.RegkeyExecutaionPath, strFolder);
+            SmsManagment.ConnectionString = Quavarel.AppParameters.ConnectionString;
+        }
     }
 }

@@ -40,4 +40,54 @@ namespace Bradaren
         OneHour,
         TwoHour
     }
+
+    /// <summary>
+    /// Where an SMS stands; stored in the StatusID column of the messages.
+    /// </summary>
+    public enum SmsSendStatuses
+    {
+        None = 0,
+        ReadyToSend,
+        SentFailed,
+        SentSuccessfully
+    }
+
+    /// <summary>
+    /// The outcome of a talk with the SMS panel; 0 is a panel code that maps to none of them.
+    /// </summary>
+    public enum SmsInteractionStatuses
+    {
+        Unknown = 0,
+        Successful,
+        Failed,
+        EmptyUN,
+        EmptyPW,
+        EmptyNumber,
+        InvalidSmsID,
+        AlreadySent,
+        InvalidAuthentication,
+        NoCredit,
+        DialyLimit,
+        SendLimit,
+        InvalidNumber,
+        SystemDisabled,
+        BannedWord,
+        InsufficientToSend,
+        NumberIsPublic,
+        NoInternetConnection
+    }
+
+    /// <summary>
+    /// The kind of an SMS interaction; stored in the InteractionTypeID column.
+    /// </summary>
+    public enum SmsInteractionType
+    {
+    }
+
+    /// <summary>
+    /// The kind of an SMS's audience; stored in the AudienceTypeID column.
+    /// </summary>
+    public enum AudienceTypes
+    {
+    }
 }

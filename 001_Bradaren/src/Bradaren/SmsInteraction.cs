@@ -149,14 +149,12 @@ namespace Bradaren
                 if (this.PanelType == SmsPanelTypes.NewPanel)
                 {
                     Quavarel.SmsServiceEx.Send smsSender = new Quavarel.SmsServiceEx.Send();
-                    // Flash is always sent as false here; the IsFlash argument is not passed to
-                    // either service.
-                    smsSender.SendSms(this.Username, this.Password, arrNumber, this.LineNumber, strMessage, false, "", out arrReceiveID, out arrSmsStatus);
+                    smsSender.SendSms(this.Username, this.Password, arrNumber, this.LineNumber, strMessage, IsFlash, "", out arrReceiveID, out arrSmsStatus);
                 }
                 else
                 {
                     Quavarel.SmsService.Send smsSender = new Quavarel.SmsService.Send();
-                    smsSender.SendSms(this.Username, this.Password, arrNumber, this.LineNumber, strMessage, false, "", out arrReceiveID, out arrSmsStatus);
+                    smsSender.SendSms(this.Username, this.Password, arrNumber, this.LineNumber, strMessage, IsFlash, "", out arrReceiveID, out arrSmsStatus);
                 }
 
                

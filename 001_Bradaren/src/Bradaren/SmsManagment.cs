@@ -501,7 +501,7 @@ namespace Bradaren
         {
             // فراخواني متدها
             DataBaseEx dataBase = new DataBaseEx(MessagesTableName, DatabaseType, ConnectionString);
-            string strCmd = "SELECT * FROM Table1;";
+            string strCmd = "SELECT * FROM SmsCount;";
             dataBase.Command = strCmd;
             // Reads count columns from the first row; an empty or null result throws here.
             DataTable dataTable = dataBase.Execute();

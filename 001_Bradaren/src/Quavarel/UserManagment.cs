@@ -175,7 +175,9 @@ namespace Quavarel
             DataBaseEx dbEx = new DataBaseEx(ViewName, DatabaseType, ConnectionString);
 
             string strSQLComm =
-@"SELECT * FROM ([View]) WHERE ([View].[saUsername]='[Username]');";
+@"SELECT * FROM ([View]) WHERE ([View].Username='[Username]');";
+            strSQLComm = strSQLComm.Replace("[View]", ViewName);
+            strSQLComm = strSQLComm.Replace("[Username]", strUsername.Replace("'", "''"));
             if (AppParameters.DatabaseType == Bradaren.DatabaseTypes.Access)
             {
                 strSQLComm = strSQLComm.Replace("[", "");
@@ -184,8 +186,6 @@ namespace Quavarel
             {
                 strSQLComm = strSQLComm.Replace("[", "\"");
             }
-            strSQLComm = strSQLComm.Replace("[View]", ViewName);
-            strSQLComm = strSQLComm.Replace("[Username]", strUsername.Replace("'", "''"));
 
             dbEx.Command = strSQLComm;
             DataTable dt = dbEx.Execute();
@@ -197,8 +197,8 @@ namespace Quavarel
 
             User.ID = Convert.ToInt32(dt.Rows[0]["saID"]);
             User.DepartmentID = Convert.ToInt32(dt.Rows[0]["DepartmentID"]);
-            User.Username = dt.Rows[0]["saUsername"].ToString();
-            User.Password = dt.Rows[0]["saPassword"].ToString();
+            User.Username = dt.Rows[0]["Username"].ToString();
+            User.Password = dt.Rows[0]["Password"].ToString();
             User.Permission = dt.Rows[0]["Permission"].ToString();
             User.Name = dt.Rows[0]["Name"].ToString();
             User.Family = dt.Rows[0]["Family"].ToString();
@@ -251,7 +251,9 @@ namespace Quavarel
             DataBaseEx dbEx = new DataBaseEx(TableName, DatabaseType, ConnectionString);
 
             string strSQLComm =
-@"SELECT Count(*) FROM ([Table]) WHERE ([Table].[saUsername]='[Username]');";
+@"SELECT Count(*) FROM ([Table]) WHERE ([Table].Username='[Username]');";
+            strSQLComm = strSQLComm.Replace("[Table]", TableName);
+            strSQLComm = strSQLComm.Replace("[Username]", (strUsername ?? "").Replace("'", "''"));
             if (AppParameters.DatabaseType == Bradaren.DatabaseTypes.Access)
             {
                 strSQLComm = strSQLComm.Replace("[", "");
@@ -260,8 +262,6 @@ namespace Quavarel
             {
                 strSQLComm = strSQLComm.Replace("[", "\"");
             }
-            strSQLComm = strSQLComm.Replace("[Table]", TableName);
-            strSQLComm = strSQLComm.Replace("[Username]", (strUsername ?? "").Replace("'", "''"));
 
             dbEx.Command = strSQLComm;
             if (Convert.ToInt32(dbEx.ExecuteScalar()) > 0)

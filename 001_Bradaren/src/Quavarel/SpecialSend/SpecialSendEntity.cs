@@ -164,7 +164,7 @@ namespace Quavarel.SpecialSend
 			// Access SQL has no to_char, so its filter compares Month and Day of Date(). The other
 			// filter compares month and day in the Persian calendar, matching the Persian
 			// DateDesc.
-			if (Bradaren.Bridadex.AppParameters.DatabaseType == Bradaren.DatabaseTypes.Access)
+			if (Bradaren.Samaneh.AppParameters.DatabaseType == Bradaren.DatabaseTypes.Access)
 			{
 			    e.SQLFilterClause = "and Month(Birthdate) = Month(Date()) and Day(Birthdate) = Day(Date())";
 			}
