@@ -91,11 +91,11 @@ namespace Bradaren
             string strSortType = fstFieldName == FieldSortType.Ascending ? " ASC" : " DESC";
 
             // The ORDER BY adds the text field as a tiebreaker; a multi-column text field like
-            // "Name Family" expands to "Name Family" in both SELECT and ORDER BY.
-            OleDbCommand cmd = new OleDbCommand("SELECT " + (string.IsNullOrEmpty(strValueFieldName) ? "" : strValueFieldName + " , ") + strTextFieldName +
+            // "Name Family" goes into both SELECT and ORDER BY as "Name , Family".
+            OleDbCommand cmd = new OleDbCommand("SELECT " + (string.IsNullOrEmpty(strValueFieldName) ? "" : strValueFieldName + " , ") + strTextFieldName.Replace(" ", " , ") +
                 " FROM " + strTableName +
                 (string.IsNullOrEmpty(strFilterClause) ? "" : " WHERE " + strFilterClause) +
-                (string.IsNullOrEmpty(strSortFieldName) ? "" : " ORDER BY " + strSortFieldName + strSortType + " , " + strTextFieldName), new OleDbConnection(strConnectionString));
+                (string.IsNullOrEmpty(strSortFieldName) ? "" : " ORDER BY " + strSortFieldName + strSortType + " , " + strTextFieldName.Replace(" ", " , ")), new OleDbConnection(strConnectionString));
 
             try
             {
@@ -269,10 +269,10 @@ namespace Bradaren
             if (cmbControl.Items.Count == 0)
                 return -1;
 
-            // Reference comparison: a boxed int or a separately built string with equal content
-            // will not match.
+            // Values are compared with Equals, so a boxed int or a separately built string with
+            // equal content matches.
             for (int i = 0; i < cmbControl.Items.Count; i++)
-                if (objValue == ((ListItems)cmbControl.Items[i]).Value)
+                if (Equals(objValue, ((ListItems)cmbControl.Items[i]).Value))
                 {
                     cmbControl.SelectedIndex = i;
                     return i;
@@ -337,10 +337,10 @@ namespace Bradaren
         {
             string strSortType = fstFieldName == FieldSortType.Ascending ? " ASC" : " DESC";
 
-            OleDbCommand cmd = new OleDbCommand("SELECT " + (string.IsNullOrEmpty(strValueFieldName) ? "" : strValueFieldName + " , ") + strTextFieldName +
+            OleDbCommand cmd = new OleDbCommand("SELECT " + (string.IsNullOrEmpty(strValueFieldName) ? "" : strValueFieldName + " , ") + strTextFieldName.Replace(" ", " , ") +
                 " FROM " + strTableName +
                 (string.IsNullOrEmpty(strFilterClause) ? "" : " WHERE " + strFilterClause) +
-                (string.IsNullOrEmpty(strSortFieldName) ? "" : " ORDER BY " + strSortFieldName + strSortType + " , " + strTextFieldName), new OleDbConnection(strConnectionString));
+                (string.IsNullOrEmpty(strSortFieldName) ? "" : " ORDER BY " + strSortFieldName + strSortType + " , " + strTextFieldName.Replace(" ", " , ")), new OleDbConnection(strConnectionString));
 
             try
             {
@@ -397,7 +397,7 @@ namespace Bradaren
         public static bool Fill(this ListBox lbControl, string strTableName, string strConnectionString, string strTextFieldName, string strValueFieldName,
             string strFilterClause = "", string strSortClause = "")
         {
-            OleDbCommand cmd = new OleDbCommand("SELECT " + (string.IsNullOrEmpty(strValueFieldName) ? "" : strValueFieldName + " , ") + strTextFieldName +
+            OleDbCommand cmd = new OleDbCommand("SELECT " + (string.IsNullOrEmpty(strValueFieldName) ? "" : strValueFieldName + " , ") + strTextFieldName.Replace(" ", " , ") +
                     " FROM " + strTableName + (string.IsNullOrEmpty(strFilterClause) ? "" : " WHERE " + strFilterClause) + (string.IsNullOrEmpty(strSortClause) ? "" : " ORDER BY " + strSortClause)
                     , new OleDbConnection(strConnectionString));
             try
@@ -449,7 +449,7 @@ namespace Bradaren
             string strFilterClause = "", string strSortFieldName = "", FieldSortType fstFieldName = FieldSortType.Ascending)
         {
             string strSortType = fstFieldName == FieldSortType.Ascending ? " ASC" : " DESC";
-            string strSortClause = string.IsNullOrEmpty(strSortFieldName) ? "" : strSortFieldName + strSortType + " , " + strTextFieldName;
+            string strSortClause = string.IsNullOrEmpty(strSortFieldName) ? "" : strSortFieldName + strSortType + " , " + strTextFieldName.Replace(" ", " , ");
 
             return Fill(lbControl, strTableName, strConnectionString, strTextFieldName, strValueFieldName, strFilterClause, strSortClause);
         }
@@ -627,8 +627,7 @@ namespace Bradaren
         #region Ftp Controls
 
         /// <summary>
-        /// ContentLength counts characters while the body is written as UTF-8 bytes, so text that
-        /// is not ASCII produces more bytes than declared.
+        /// The text is sent as UTF-8; ContentLength is its byte count.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FtpUploadString(string text, string to_uri, string user_name, string password)
@@ -636,10 +635,10 @@ namespace Bradaren
             FtpWebRequest request = (FtpWebRequest)WebRequest.Create(to_uri);
             request.Method = WebRequestMethods.Ftp.UploadFile;
             request.Credentials = new NetworkCredential(user_name, password);
-            request.ContentLength = text.Length;
+            var asciiBytes = Encoding.UTF8.GetBytes(text);
+            request.ContentLength = asciiBytes.Length;
             using (Stream request_stream = request.GetRequestStream())
             {
-                var asciiBytes = Encoding.UTF8.GetBytes(text);
                 request_stream.Write(asciiBytes, 0, asciiBytes.Length);
                 request_stream.Close();
             }
