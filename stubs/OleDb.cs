@@ -11,21 +11,20 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
+        private readonly string m_strConnectionString;
         internal SqliteConnection m_sqlite;
 
         public OleDbConnection(string connectionString)
         {
-            ConnectionString = connectionString;
+            m_strConnectionString = connectionString;
         }
-
-        public string ConnectionString { get; set; }
 
         public void Open()
         {
             string strProvider = "", strDataSource = "", strCatalog = "";
-            foreach (string strPair in (ConnectionString ?? "").Split(';'))
+            foreach (string strPair in (m_strConnectionString ?? "").Split(';'))
             {
                 int nEqual = strPair.IndexOf('=');
                 if (nEqual < 0)
@@ -57,14 +56,9 @@ namespace System.Data.OleDb
                 m_sqlite.Close();
             m_sqlite = null;
         }
-
-        public void Dispose()
-        {
-            Close();
-        }
     }
 
-    public class OleDbCommand : IDisposable
+    public class OleDbCommand
     {
         public OleDbCommand(string cmdText, OleDbConnection connection)
         {
@@ -102,10 +96,6 @@ namespace System.Data.OleDb
             return new OleDbDataReader(Translate().ExecuteReader());
         }
 
-        public void Dispose()
-        {
-        }
-
         internal SqliteCommand Translate()
         {
             if (Connection == null || Connection.m_sqlite == null)
@@ -133,7 +123,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbDataReader : IDisposable
+    public class OleDbDataReader
     {
         private readonly SqliteDataReader m_reader;
 
@@ -160,11 +150,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             m_reader.Close();
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
     }
 

@@ -64,8 +64,8 @@ namespace Bradaren
         }
 
         /// <summary>
-        /// Reads a date written as "Y/M/D" and a time written as "H/M/S" (or "H:M:S"); digits may
-        /// be Persian. Text that does not read throws.
+        /// Reads a date written as "Y/M/D" and a time written as "H/M/S"; digits may be Persian.
+        /// Text that does not read throws.
         /// </summary>
         public PersianDateTime(string date, string time)
         {
@@ -153,11 +153,6 @@ namespace Bradaren
             return bLatinDigits ? sbResult.ToString() : sbResult.ToString().ToPersianDigit();
         }
 
-        public override string ToString()
-        {
-            return ToString("YYYY/MM/DD hh:mm:ss", true);
-        }
-
         public static bool operator <(PersianDateTime pdtLeft, PersianDateTime pdtRight)
         {
             return pdtLeft.ToCompact() < pdtRight.ToCompact();
@@ -195,7 +190,7 @@ namespace Bradaren
 
         private static int[] SplitParts(string strText)
         {
-            string[] arrParts = Formatting.FromPersianDigit(strText).Split('/', ':');
+            string[] arrParts = Formatting.FromPersianDigit(strText).Split('/');
             if (arrParts.Length != 3)
                 throw new FormatException(strText);
             return new int[] { int.Parse(arrParts[0]), int.Parse(arrParts[1]), int.Parse(arrParts[2]) };
