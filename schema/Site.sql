@@ -38,7 +38,7 @@ CREATE TABLE SessionStudents (
     SessionID INTEGER NOT NULL DEFAULT 0, StudentID INTEGER NOT NULL DEFAULT 0
 );
 
-CREATE TABLE User (
+CREATE TABLE [User] (
     ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Username TEXT, Password TEXT, RegisterDate DOUBLE NOT NULL DEFAULT 0, Name TEXT, Family TEXT,
     City TEXT, Address TEXT, ZipCode TEXT, CellPhone TEXT, AreaCode TEXT, Tel TEXT, Email TEXT,
@@ -113,7 +113,7 @@ SELECT S.*, COALESCE(T.ID, 0) AS EducatorLMSID, T.Name AS EducatorName,
     U.Family AS StudentFamily
 FROM tblSessionTimeSheet S
     LEFT JOIN Teacher T ON T.ClientID = S.EducatorID
-    LEFT JOIN User U ON U.ClientID = S.StudentID;
+    LEFT JOIN [User] U ON U.ClientID = S.StudentID;
 
 CREATE TABLE TeacherSessionScoreT (
     ID INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -134,7 +134,7 @@ SELECT C.*, U.Name AS UserName, U.Family AS UserFamily, U.Username AS UserUN,
     substr(S.Date, 1, 4) || '/' || substr(S.Date, 5, 2) || '/' || substr(S.Date, 7, 2) AS SessionStartDateTime,
     substr(S.Date, 1, 4) || '/' || substr(S.Date, 5, 2) || '/' || substr(S.Date, 7, 2) AS SessionFinishDateTime
 FROM TeacherSessionScoreT C
-    LEFT JOIN User U ON U.ID = C.UserID
+    LEFT JOIN [User] U ON U.ID = C.UserID
     LEFT JOIN Teacher T ON T.ID = C.TeacherID
     LEFT JOIN tblSessionTimeSheet S ON S.ID = C.SessionID;
 

@@ -104,11 +104,19 @@ namespace System.Data.OleDb
         }
 
         /// <summary>
-        /// SELECT TOP n ... becomes SELECT ... LIMIT n, N'...' becomes '...' and @@IDENTITY
-        /// becomes last_insert_rowid(); nothing else is rewritten.
+        /// SELECT TOP n ... becomes SELECT ... LIMIT n, N'...' becomes '...', @@IDENTITY
+        /// becomes last_insert_rowid() and UPDATE [T] SET [T].[C] = ... becomes SET [C] = ...;
+        /// nothing else is rewritten.
         /// </summary>
         internal static string ToSqlite(string strSql)
         {
+            Match mSet = Regex.Match(strSql, @"^\s*UPDATE\b.*?\bSET\b(.*?)(\bWHERE\b|$)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (mSet.Success)
+            {
+                Group gTargets = mSet.Groups[1];
+                string strTargets = Regex.Replace(gTargets.Value, @"((?:^|,)\s*)(?:\[[^\]]+\]|\w+)\.((?:\[[^\]]+\]|\w+)\s*=)", "$1$2");
+                strSql = strSql.Substring(0, gTargets.Index) + strTargets + strSql.Substring(gTargets.Index + gTargets.Length);
+            }
             strSql = Regex.Replace(strSql, @"(?<![\w'])N'", "'");
             strSql = Regex.Replace(strSql, @"@@IDENTITY", "last_insert_rowid()", RegexOptions.IgnoreCase);
             Match mTop = Regex.Match(strSql, @"\bSELECT\s+TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);

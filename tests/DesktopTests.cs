@@ -21,31 +21,31 @@ namespace Bradaren.Tests
             dbArchive.AddField("Student_ID", 40);
             Assert.Equal(40, dbArchive.Insert());
 
-            StudentEntity student = new StudentEntity { Name = "Sara", Family = "Ahmadi", NationalID = "0012345678", Sex = true, Active = true, MilitaryStatus = 3, BirthDate = 13700101, Dispence = true, TheoRetry = 2 };
+            StudentEntity student = new StudentEntity { Name = "علی", Family = "Ahmadi", NationalID = "0012345678", Sex = true, Active = true, MilitaryStatus = 3, BirthDate = 13700101, Dispence = true, TheoRetry = 2 };
             int nID = StudentManagment.AddStudent(student);
             Assert.Equal(41, nID);
             Assert.Equal(42, StudentManagment.GetLastID());
 
             StudentEntity loaded = StudentManagment.GetStudent(nID);
-            Assert.Equal("Sara", loaded.Name);
+            Assert.Equal("علي", loaded.Name);
             Assert.Equal("0012345678", loaded.NationalID);
             Assert.Equal(13700101, loaded.BirthDate);
             Assert.Equal(3, loaded.MilitaryStatus);
             Assert.Equal(2, loaded.TheoRetry);
             Assert.True(loaded.Sex && loaded.Active && loaded.Dispence);
 
-            loaded.Family = "Karimi";
+            loaded.Family = "کریمی";
             Assert.True(StudentManagment.EditStudent(loaded));
             Assert.True(StudentManagment.SetClassID(nID, 9));
             Assert.True(StudentManagment.ActivateStudent(nID, false));
             loaded = StudentManagment.GetStudent(nID);
-            Assert.Equal("Karimi", loaded.Family);
+            Assert.Equal("كريمي", loaded.Family);
             Assert.Equal(9, loaded.ClassID);
             Assert.False(loaded.Active);
 
             Assert.Equal(nID, StudentManagment.GetStudentIDWithNationalID("۰۰۱۲۳۴۵۶۷۸"));
-            Assert.Equal(nID, StudentManagment.GetStudentIDWithName("Sara", "Karimi"));
-            Assert.Equal(0, StudentManagment.GetStudentIDWithName("Sara", "Ahmadi"));
+            Assert.Equal(nID, StudentManagment.GetStudentIDWithName("علی", "کریمی"));
+            Assert.Equal(0, StudentManagment.GetStudentIDWithName("علی", "Ahmadi"));
             Assert.Equal(0, StudentManagment.GetStudentIDWithNationalID(""));
 
             Assert.True(StudentManagment.RemoveStudent(nID));
@@ -220,6 +220,16 @@ namespace Bradaren.Tests
             Assert.True(TimeSheetManagment.RemoveTimeSheet(10));
             Assert.Equal(0, TimeSheetManagment.GetTimeSheet(10).ID);
             Assert.Equal(0, TimeSheetManagment.SessionIDBySiteID(9));
+
+            TimeSheetEntity later = Session(13, 5), earlier = Session(14, 6);
+            later.Date = 14030325;
+            earlier.Date = 14030320;
+            TimeSheetManagment.AddTimeSheet(later);
+            TimeSheetManagment.AddTimeSheet(earlier);
+            Assert.Equal(1, TimeSheetManagment.ResetSiteID(new PersianDateTime(14030324, 0)));
+            Assert.Equal(1, TimeSheetManagment.ResetSiteID(new PersianDateTime(14030324, 0), true));
+            Assert.Equal(2, TimeSheetManagment.SessionCountBySiteID(-1));
+            Assert.Equal(1, TimeSheetManagment.SessionCountBySiteID(6));
         }
 
         [Fact]
@@ -228,6 +238,8 @@ namespace Bradaren.Tests
             SettingManagment.AddSetting(new SettingEntity { Name = "Receipt" });
             DataBaseEx.ExecuteNonQuery("UPDATE Setting SET ReceiptSerial = 1200", Samaneh.AppParameters.ConnectionString);
             Assert.Equal(1200, TimeSheetManagment.GetLastCoponSN());
+            Assert.Equal(1, TimeSheetManagment.IncreaseCoponSN());
+            Assert.Equal(1201, TimeSheetManagment.GetLastCoponSN());
         }
     }
 }

@@ -117,11 +117,11 @@ namespace Bradaren.Tests
         [Fact]
         public void QuavarelUsers()
         {
-            Assert.False(UserManagment.IsExistUsername("admin"));
-            int nID = new UserManagment(new UserEntity { Username = "admin", Password = "pw", Name = "Ali", GroupID = 2, Active = true }).AddUser();
-            Assert.True(UserManagment.IsExistUsername("admin"));
+            Assert.False(UserManagment.IsExistUsername("مدیر"));
+            int nID = new UserManagment(new UserEntity { Username = "مدیر", Password = "pw", Name = "Ali", GroupID = 2, Active = true }).AddUser();
+            Assert.True(UserManagment.IsExistUsername("مدیر"));
 
-            UserEntity user = new UserManagment("admin").User;
+            UserEntity user = new UserManagment("مدیر").User;
             Assert.Equal(nID, user.ID);
             Assert.Equal("pw", user.Password);
             Assert.Equal(0, new UserManagment("nobody").User.ID);
@@ -136,7 +136,7 @@ namespace Bradaren.Tests
             Assert.False(user.Active);
 
             Assert.True(UserManagment.RemoveUser(nID));
-            Assert.False(UserManagment.IsExistUsername("admin"));
+            Assert.False(UserManagment.IsExistUsername("مدیر"));
         }
 
         [Fact]

@@ -125,12 +125,13 @@ namespace Bradaren.Tests
             UserManagment.AddUser(new UserEntity { ClientID = 5, Name = "Sara" });
             int nToday = PersianDateTime.Now.Date;
             int nYesterday = new PersianDateTime(DateTime.Now.AddDays(-1)).Date;
+            int nTomorrow = new PersianDateTime(DateTime.Now.AddDays(1)).Date;
             Func<int, int, int, int> add = (nDate, nStart, nFinish) => SessionTimeSheetManagment.AddSessionTimeSheet(new SessionTimeSheetEntity
             { EducatorID = 7, StudentID = 5, Date = new PersianDateTime(nDate, 0), StartTime = nStart, FinishTime = nFinish, StatusID = 1002, SessionPrice = 100, Active = true });
 
             int nID = add(nYesterday, 800, 930);
-            int nLate = add(nToday, 2358, 2359);
-            add(nToday, 1, 2);
+            int nLate = add(nTomorrow, 2358, 2359);
+            add(nYesterday, 1, 2);
 
             SessionTimeSheetEntity sheet = SessionTimeSheetManagment.GetSessionTimeSheet(nID);
             Assert.Equal("Reza", sheet.EducatorName);
@@ -151,9 +152,9 @@ namespace Bradaren.Tests
             Assert.True(SessionTimeSheetManagment.SetClientID(nID, 44, 861));
             Assert.Equal(861, SessionTimeSheetManagment.GetSessionTimeSheet(nID).StatusID);
 
-            Assert.Equal(1, SessionTimeSheetManagment.SessionCountByDateTime(7, nToday, 2358));
+            Assert.Equal(1, SessionTimeSheetManagment.SessionCountByDateTime(7, nTomorrow, 2358));
             Assert.Equal(3, SessionTimeSheetManagment.StudentSessionsCount(5));
-            Assert.Equal(2, SessionTimeSheetManagment.StudentSessionsCountByConsitions(5, "Date = " + nToday));
+            Assert.Equal(2, SessionTimeSheetManagment.StudentSessionsCountByConsitions(5, "Date = " + nYesterday));
             Assert.Equal(200, SessionTimeSheetManagment.GetStudentSessionsPrice(5));
             Assert.Equal("رزرو", SessionTimeSheetManagment.GetSessionTypeTitle(861));
             Assert.Equal("", SessionTimeSheetManagment.GetSessionTypeTitle(5));
@@ -163,7 +164,7 @@ namespace Bradaren.Tests
 
             Assert.True(SessionTimeSheetManagment.ActivateSessionTimeSheet(nLate, false));
             Assert.Equal(2, SessionTimeSheetManagment.StudentSessionsCount(5));
-            Assert.True(SessionTimeSheetManagment.RemoveSessionByDateTime(7, nToday, 2358));
+            Assert.True(SessionTimeSheetManagment.RemoveSessionByDateTime(7, nTomorrow, 2358));
             Assert.True(SessionTimeSheetManagment.RemoveSessions("WHERE StartTime = 1"));
             Assert.True(SessionTimeSheetManagment.RemoveSessionTimeSheet(nID));
             Assert.Equal(0, SessionTimeSheetManagment.GetTable().Rows.Count);
@@ -181,15 +182,22 @@ namespace Bradaren.Tests
             Assert.Equal(nID, new SiteSettingsManagment("Holiday").Settings.ID);
             Assert.Equal(6, SiteSettingsManagment.GetValue("holiday", 0));
             Assert.Equal(6, SiteSettingsManagment.GetValue("HOLIDAY"));
+            setting.Title = "Term start 2";
+            Assert.True(SiteSettingsManagment.EditSiteSettings(setting));
+            Assert.Equal(nID, new SiteSettingsManagment("Term start 2").Settings.ID);
             Assert.True(SiteSettingsManagment.ActivateSiteSettings(nID, true));
             Assert.True(SiteSettingsManagment.RemoveSiteSettings(nID));
-            Assert.Null(SiteSettingsManagment.GetValue("holiday"));
+            Assert.Null(SiteSettingsManagment.GetValue("Term start 2"));
 
             Assert.True(SiteSettingsManagment.SetValue("credit", 1000));
             Assert.True(SiteSettingsManagment.SetValue("credit", 1500));
             Assert.Equal(1500, SiteSettingsManagment.GetValue("credit", 0));
             Assert.Equal(1, Convert.ToInt32(DataBaseEx.ExecuteScalar("SELECT COUNT(*) FROM SiteSettings", LMS.AppParameters.SiteConnectionString)));
             Assert.False(SiteSettingsManagment.SetValue("bad", 'c'));
+            Assert.True(SiteSettingsManagment.SetValue("تعطیلی", 1));
+            Assert.True(SiteSettingsManagment.SetValue("تعطیلی", 2));
+            Assert.Equal(2, SiteSettingsManagment.GetValue("تعطیلی", 0));
+            Assert.Equal(2, Convert.ToInt32(DataBaseEx.ExecuteScalar("SELECT COUNT(*) FROM SiteSettings", LMS.AppParameters.SiteConnectionString)));
 
             Assert.True(SiteSettingsManagment.AddValue("ratio", 2.5) > 0);
             Assert.True(SiteSettingsManagment.AddValue("open", true) > 0);
@@ -197,7 +205,7 @@ namespace Bradaren.Tests
             Assert.True(SiteSettingsManagment.AddValue("name", "Bradaren") > 0);
             Assert.Equal(-2, SiteSettingsManagment.AddValue("bad", 'c'));
             Assert.Equal(2.5f, SiteSettingsManagment.GetValue("ratio", 0f));
-            Assert.Equal(0.0, SiteSettingsManagment.GetValue("ratio", 0.0));
+            Assert.Equal(2.5, SiteSettingsManagment.GetValue("ratio", 0.0));
             Assert.Equal(2.5, SiteSettingsManagment.GetValue("ratio"));
             Assert.True(SiteSettingsManagment.GetValue("open", false));
             Assert.Equal(14030101.08, SiteSettingsManagment.GetValue<PersianDateTime>("start", null).ToCompact(), 6);
@@ -236,7 +244,7 @@ namespace Bradaren.Tests
         [Fact]
         public void Teachers()
         {
-            int nID = TeacherManagment.AddTeacher(new TeacherEntity { ClientID = 7, Name = "Reza", Username = "reza", Password = "pass1", Resume = "r1", PicFileName = "a.jpg" });
+            int nID = TeacherManagment.AddTeacher(new TeacherEntity { ClientID = 7, Name = "Reza", Username = "علی", Password = "pass1", Resume = "r1", PicFileName = "a.jpg" });
             Assert.NotEqual("pass1", DataBaseEx.ExecuteScalar("SELECT Password FROM Teacher", LMS.AppParameters.SiteConnectionString));
             TeacherEntity teacher = TeacherManagment.GetTeacher(nID);
             Assert.Equal("pass1", teacher.Password);
@@ -253,13 +261,14 @@ namespace Bradaren.Tests
             Assert.Equal("pass1", teacher.Password);
             Assert.Equal("r1", teacher.Resume);
 
-            Assert.False(TeacherManagment.IsValidUsername("reza"));
-            Assert.True(TeacherManagment.IsValidUsername("reza", nID));
-            Assert.True(TeacherManagment.IsValidUsername("ali"));
-            Assert.True(TeacherManagment.UpdateAccount(nID, "ali", "pass3", true));
+            Assert.False(TeacherManagment.IsValidUsername("علی"));
+            Assert.True(TeacherManagment.IsValidUsername("علی", nID));
+            Assert.True(TeacherManagment.IsValidUsername("کریم"));
+            Assert.True(TeacherManagment.UpdateAccount(nID, "کریم", "pass3", true));
+            Assert.False(TeacherManagment.IsValidUsername("کریم"));
             Assert.True(TeacherManagment.UpdateResume(nID, "O'Neil"));
             teacher = TeacherManagment.GetTeacher(nID);
-            Assert.Equal("ali", teacher.Username);
+            Assert.Equal("كريم", teacher.Username);
             Assert.Equal("pass3", teacher.Password);
             Assert.True(teacher.EnableOnline);
             Assert.Equal("O'Neil", teacher.Resume);

@@ -298,7 +298,7 @@ namespace Bradaren
 
             // The name goes in as an N'' literal so non-Latin characters survive; quotes are
             // doubled by EscapeSqlText before insertion.
-            int result = Formatting.ToInt32(DataBaseEx.ExecuteScalar(string.Format("SELECT COUNT({0}.ID) FROM {0} WHERE {0}.Username = N'{1}' AND {0}.ID <> {2}", TeacherTableName, EscapeSqlText(username), excludeID), ConnectionString));
+            int result = Formatting.ToInt32(DataBaseEx.ExecuteScalar(string.Format("SELECT COUNT({0}.ID) FROM {0} WHERE {0}.Username = N'{1}' AND {0}.ID <> {2}", TeacherTableName, EscapeSqlText(Formatting.FromPersianLetter(username)), excludeID), ConnectionString));
             if (result > 0)
                 return false;
 
@@ -309,7 +309,7 @@ namespace Bradaren
         {
             // The password is encrypted before escaping, since the ciphertext itself may contain
             // quotes. enableOnline is written as 0 or 1.
-            int result = DataBaseEx.ExecuteNonQuery(string.Format("UPDATE {0} SET Username = N'{1}', Password = N'{2}', EnableOnline = {3} WHERE ID = {4}", TeacherTableName, EscapeSqlText(username), EscapeSqlText(Formatting.Encrypt(password)), Formatting.ToInt32(enableOnline), teacherID), ConnectionString);
+            int result = DataBaseEx.ExecuteNonQuery(string.Format("UPDATE {0} SET Username = N'{1}', Password = N'{2}', EnableOnline = {3} WHERE ID = {4}", TeacherTableName, EscapeSqlText(Formatting.FromPersianLetter(username)), EscapeSqlText(Formatting.Encrypt(password)), Formatting.ToInt32(enableOnline), teacherID), ConnectionString);
             // False when no row has this ID, as well as when nothing changed.
             return result > 0;
         }

@@ -177,7 +177,7 @@ namespace Quavarel
             string strSQLComm =
 @"SELECT * FROM ([View]) WHERE ([View].Username='[Username]');";
             strSQLComm = strSQLComm.Replace("[View]", ViewName);
-            strSQLComm = strSQLComm.Replace("[Username]", strUsername.Replace("'", "''"));
+            strSQLComm = strSQLComm.Replace("[Username]", Formatting.FromPersianLetter(strUsername).Replace("'", "''"));
             if (AppParameters.DatabaseType == Bradaren.DatabaseTypes.Access)
             {
                 strSQLComm = strSQLComm.Replace("[", "");
@@ -253,7 +253,7 @@ namespace Quavarel
             string strSQLComm =
 @"SELECT Count(*) FROM ([Table]) WHERE ([Table].Username='[Username]');";
             strSQLComm = strSQLComm.Replace("[Table]", TableName);
-            strSQLComm = strSQLComm.Replace("[Username]", (strUsername ?? "").Replace("'", "''"));
+            strSQLComm = strSQLComm.Replace("[Username]", Formatting.FromPersianLetter(strUsername).Replace("'", "''"));
             if (AppParameters.DatabaseType == Bradaren.DatabaseTypes.Access)
             {
                 strSQLComm = strSQLComm.Replace("[", "");

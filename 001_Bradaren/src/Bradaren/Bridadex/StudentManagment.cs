@@ -468,7 +468,7 @@ namespace Bradaren.Bridadex
                 return 0;
             }
             string strSQL = Res.GetString("sqlGetStudentIDWithName");
-            strSQL = strSQL.Replace("%Name%", strName.Replace("'", "''")).Replace("%Family%", strFamily.Replace("'", "''"));
+            strSQL = strSQL.Replace("%Name%", Formatting.FromPersianLetter(strName).Replace("'", "''")).Replace("%Family%", Formatting.FromPersianLetter(strFamily).Replace("'", "''"));
             // The %Like% placeholder is replaced with nothing for Access and with LIKE for every
             // other database type, so the stored query text must read correctly in both forms.
             if (AppParameters.DatabaseType == DatabaseTypes.Access)

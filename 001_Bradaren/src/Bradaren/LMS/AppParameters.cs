@@ -58,7 +58,7 @@ namespace Bradaren
 
             public static string UserTableName
             {
-                get { return "User"; }
+                get { return "[User]"; }
             }
 
 

@@ -165,10 +165,11 @@ namespace Bradaren.LMS
             string strCommand = "SELECT * FROM {TableName} WHERE Title='{SiteTitle}'";
 
             strCommand = strCommand.Replace("{TableName}", SiteSettingsTableName);
-            // Titles are compared in upper case, matching the upper-casing in AddSiteSettings.
+            // Titles are compared in upper case and with the Arabic ي and ك, as AddSiteSettings
+            // stores them.
             // Single quotes are doubled so a title such as O'Neil stays inside the SQL string
             // literal.
-            strCommand = strCommand.Replace("{SiteTitle}", strValueTitle.ToUpper().Replace("'", "''"));
+            strCommand = strCommand.Replace("{SiteTitle}", Formatting.FromPersianLetter(strValueTitle.ToUpper()).Replace("'", "''"));
 
             dbEx.Command = strCommand;
 
@@ -285,7 +286,7 @@ namespace Bradaren.LMS
             dbEx.AddField("pdtValue", this.Settings.pdtValue, PersianDateTimeParts.All);
             dbEx.AddField("strValue", this.Settings.strValue, -1);
             dbEx.AddField("bValue", this.Settings.bValue);
-            dbEx.AddField("Title", this.Settings.Title, -1);
+            dbEx.AddField("Title", this.Settings.Title.ToUpper(), -1);
             dbEx.AddField("PersianTitle", this.Settings.PersianTitle, -1);
             dbEx.AddField("Description", this.Settings.Description, -1);
             dbEx.AddField("Active", this.Settings.Active);
@@ -402,9 +403,9 @@ namespace Bradaren.LMS
                         // exactly that type, otherwise the cast throws and default(T) comes back.
                         return (T)Convert.ChangeType(manager.Settings.iValue, typeof(int));
                     case SiteSettingValueTypes.Float:
-                        // Float settings are narrowed from double to float, so T must be float
-                        // here. For example, asking for double throws and returns default(T).
-                        return (T)Convert.ChangeType(manager.Settings.dValue, typeof(float));
+                        // Float settings are converted to T, so both double and float can be asked
+                        // for.
+                        return (T)Convert.ChangeType(manager.Settings.dValue, typeof(T));
                     case SiteSettingValueTypes.Boolean:
                         return (T)Convert.ChangeType(manager.Settings.bValue, typeof(bool));
                     case SiteSettingValueTypes.PersianDateTime:
