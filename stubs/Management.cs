@@ -35,8 +35,7 @@ namespace System.Management
 
         public object InvokeMethod(string methodName, ManagementBaseObject inParameters, object options)
         {
-            lock (Invocations)
-                Invocations.Add(new KeyValuePair<string, ManagementBaseObject>(methodName, inParameters));
+            Invocations.Add(new KeyValuePair<string, ManagementBaseObject>(methodName, inParameters));
             return null;
         }
     }

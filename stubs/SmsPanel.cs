@@ -18,7 +18,6 @@ namespace Quavarel
         /// </summary>
         private const double InitialCredit = 100;
 
-        private readonly List<SmsServiceEx.MessagesBL> m_lstSent = new List<SmsServiceEx.MessagesBL>();
         private readonly List<SmsServiceEx.MessagesBL> m_lstInbox = new List<SmsServiceEx.MessagesBL>();
         private double m_dCredit = InitialCredit;
         private long m_nLastReceiveID;
@@ -42,41 +41,35 @@ namespace Quavarel
         {
             recId = null;
             status = null;
-            lock (this)
-            {
-                if (!IsSignedIn(username, password))
-                    return 0;
-                if (to == null || to.Length == 0 || to.Any(n => n != from && !(n.Length == 11 && n.StartsWith("09") && n.All(char.IsDigit))))
-                    return 5;
-                double dCost = Parts(text ?? "") * to.Length;
-                if (dCost > m_dCredit)
-                    return 2;
+            if (!IsSignedIn(username, password))
+                return 0;
+            if (to == null || to.Length == 0 || to.Any(n => n != from && !(n.Length == 11 && n.StartsWith("09") && n.All(char.IsDigit))))
+                return 5;
+            double dCost = Parts(text ?? "") * to.Length;
+            if (dCost > m_dCredit)
+                return 2;
 
-                m_dCredit -= dCost;
-                recId = new long[to.Length];
-                status = new byte[to.Length];
-                for (int i = 0; i < to.Length; i++)
-                {
-                    recId[i] = ++m_nLastReceiveID;
-                    status[i] = 1;
-                    m_lstSent.Add(new SmsServiceEx.MessagesBL { Sender = from, Receiver = to[i], Body = text, IsFlash = isflash });
-                    if (to[i] == from)
-                        m_lstInbox.Add(new SmsServiceEx.MessagesBL { Sender = from, Receiver = to[i], Body = text, IsFlash = isflash });
-                }
-                return 1;
+            m_dCredit -= dCost;
+            recId = new long[to.Length];
+            status = new byte[to.Length];
+            for (int i = 0; i < to.Length; i++)
+            {
+                recId[i] = ++m_nLastReceiveID;
+                status[i] = 1;
+                if (to[i] == from)
+                    m_lstInbox.Add(new SmsServiceEx.MessagesBL { Sender = from, Receiver = to[i], Body = text, IsFlash = isflash });
             }
+            return 1;
         }
 
         public double GetCredit(string username, string password)
         {
-            lock (this)
-                return IsSignedIn(username, password) ? m_dCredit : 0;
+            return IsSignedIn(username, password) ? m_dCredit : 0;
         }
 
         public int GetInboxCount(string username, string password, bool isRead)
         {
-            lock (this)
-                return IsSignedIn(username, password) ? m_lstInbox.Count(m => m.IsRead == isRead) : 0;
+            return IsSignedIn(username, password) ? m_lstInbox.Count(m => m.IsRead == isRead) : 0;
         }
 
         /// <summary>
@@ -84,15 +77,12 @@ namespace Quavarel
         /// </summary>
         public SmsServiceEx.MessagesBL[] GetMessages(string username, string password, string line, int index, int count)
         {
-            lock (this)
-            {
-                if (!IsSignedIn(username, password))
-                    return new SmsServiceEx.MessagesBL[0];
-                SmsServiceEx.MessagesBL[] arrMessages = m_lstInbox.Where(m => m.Receiver == line).Skip(index).Take(count).ToArray();
-                foreach (SmsServiceEx.MessagesBL message in arrMessages)
-                    message.IsRead = true;
-                return arrMessages;
-            }
+            if (!IsSignedIn(username, password))
+                return new SmsServiceEx.MessagesBL[0];
+            SmsServiceEx.MessagesBL[] arrMessages = m_lstInbox.Where(m => m.Receiver == line).Skip(index).Take(count).ToArray();
+            foreach (SmsServiceEx.MessagesBL message in arrMessages)
+                message.IsRead = true;
+            return arrMessages;
         }
     }
 }

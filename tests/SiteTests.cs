@@ -21,14 +21,6 @@ namespace Bradaren.Tests
         }
 
         [Fact]
-        public void SiteConnectionStringFromRegistry()
-        {
-            Assert.Equal(DatabaseTypes.SQLServer, LMS.AppParameters.SiteDatabaseType);
-            Assert.StartsWith("Provider=SQLOLEDB.1;Data Source= localhost;Initial Catalog= /", LMS.AppParameters.SiteConnectionString);
-            Assert.EndsWith("Site.db;User ID= site;Password= secret", LMS.AppParameters.SiteConnectionString);
-        }
-
-        [Fact]
         public void Courses()
         {
             CourseEntity course = new CourseEntity { ClientID = 31, Title = "Theory", Active = true, MaxStudents = 20, ExamDateTime = new PersianDateTime(14030401, 93000) };

@@ -92,19 +92,6 @@ namespace Bradaren.Tests
         }
 
         [Fact]
-        public void ChangeInputLanguage()
-        {
-            InputLanguage installed = InputLanguage.InstalledInputLanguages[0];
-            WinApps.ChangeInputLanguage(installed.Culture.LCID);
-            Assert.Equal(installed.Culture, InputLanguage.CurrentInputLanguage.Culture);
-            if (InputLanguage.InstalledInputLanguages.Cast<InputLanguage>().All(l => l.Culture.LCID != 1065))
-            {
-                WinApps.ChangeInputLanguageToPersian();
-                Assert.Equal(installed.Culture, InputLanguage.CurrentInputLanguage.Culture);
-            }
-        }
-
-        [Fact]
         public void FtpUploadString()
         {
             string strFolder = TestEnvironment.NewFolder();

@@ -53,7 +53,8 @@ namespace Bradaren
     }
 
     /// <summary>
-    /// The outcome of a talk with the SMS panel; 0 is a panel code that maps to none of them.
+    /// The outcome of a talk with the SMS panel; Unknown (0) is what a panel code that maps to
+    /// none of the others leaves.
     /// </summary>
     public enum SmsInteractionStatuses
     {

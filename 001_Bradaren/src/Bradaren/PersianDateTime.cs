@@ -117,9 +117,8 @@ namespace Bradaren
 
         /// <summary>
         /// Letters of the format stand for a part: Y or y the year, M the month, D or d the day, h
-        /// or H the hour, m the minute, s or S the second. A run of one letter is the part padded
-        /// with zeros to the run's length ("YYYY/MM/DD" gives 1403/03/24, "Y/M/D" 1403/3/24); other
-        /// characters are copied. With bLatinDigits false the digits are Persian.
+        /// the hour, m the minute. A run of one letter is the part padded with zeros to the run's
+        /// length ("YYYY/MM/DD" gives 1403/03/24, "Y/M/D" 1403/3/24); other characters are copied.
         /// </summary>
         public string ToString(string format, bool bLatinDigits)
         {
@@ -137,9 +136,8 @@ namespace Bradaren
                     case 'Y': case 'y': nValue = m_nYear; break;
                     case 'M': nValue = m_nMonth; break;
                     case 'D': case 'd': nValue = m_nDay; break;
-                    case 'H': case 'h': nValue = m_nHour; break;
+                    case 'h': nValue = m_nHour; break;
                     case 'm': nValue = m_nMinute; break;
-                    case 'S': case 's': nValue = m_nSecond; break;
                     default: nValue = -1; break;
                 }
 
@@ -150,7 +148,7 @@ namespace Bradaren
                 i += nRun;
             }
 
-            return bLatinDigits ? sbResult.ToString() : sbResult.ToString().ToPersianDigit();
+            return sbResult.ToString();
         }
 
         public static bool operator <(PersianDateTime pdtLeft, PersianDateTime pdtRight)

@@ -10,7 +10,7 @@ namespace Bradaren.Bridadex
         /// SetStudent reads the row by position 0 to 48 in AddStudent's field order; it skips
         /// position 32, which stays empty.
         /// </summary>
-        private const string SqlStudentByID =
+        private const string m_cstrStudentByID =
             "SELECT Student_ID, Name, Family, Tel, CellPhone, NeccTel, Add1, IdentyNum, IDExpCity, BirthCity, "
             + "BirthDate, EduDegree, FatherName, Sex, Active, Add2, RegDate, Debit, Credit, AmountFee, "
             + "NationalID, ZipCode, IDIndex, RahgoshaID, RahgoshaDate, AgreeID, AgreeDate, URL, eMail, Married, "
@@ -23,7 +23,7 @@ namespace Bradaren.Bridadex
             switch (strKey)
             {
                 case "sqlStudentByID":
-                    return SqlStudentByID;
+                    return m_cstrStudentByID;
                 case "sqlLastStudentID":
                 case "sqlLastArchiveStudentID":
                     return "SELECT MAX(Student_ID) FROM Student";

@@ -1,4 +1,3 @@
-using NXpdt = Bradaren;
 using Bradaren.LMS;
 
 namespace Bradaren.Bridadex

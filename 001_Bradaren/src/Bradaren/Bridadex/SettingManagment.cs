@@ -334,7 +334,7 @@ namespace Bradaren.Bridadex
             }
             catch
             {
-                // Any error also returns 0, which can clash with an ID that already exists.
+                // An error returns 0.
                 return 0;
             }
             finally

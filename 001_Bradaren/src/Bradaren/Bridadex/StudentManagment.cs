@@ -8,7 +8,6 @@ using System.Timers;
 using System.Runtime.CompilerServices;
 using Bradaren.Samaneh;
 
-
 namespace Bradaren.Bridadex
 {
     public class StudentManagment

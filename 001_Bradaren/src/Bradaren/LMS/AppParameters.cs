@@ -1,5 +1,3 @@
-using System;
-
 namespace Bradaren
 {
     namespace LMS
