@@ -1,8 +1,8 @@
 // Stand-in for System.Data.OleDb, which has no working provider under Mono: the members that the
 // library calls, handing on to Mono.Data.Sqlite. A Jet connection string opens the SQLite file
 // named by Data Source, a SQLOLEDB one the file named by Initial Catalog; a file that does not
-// exist is not created. SQL is handed on as written, except for SELECT TOP n, N'...' and
-// @@IDENTITY, which SQLite lacks.
+// exist is not created. SQL is handed on as written, except for SELECT TOP n, N'...', @@IDENTITY
+// and an UPDATE's SET [T].[C] =, which SQLite lacks.
 using System;
 using System.Data;
 using System.IO;

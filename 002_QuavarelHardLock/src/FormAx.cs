@@ -102,16 +102,9 @@ namespace Quavarel.HardLock
 		private void InitializeComponent()
 		{
 			this.axTiny = new AxTINYLib.AxTiny();
-			this.SuspendLayout();
-			this.axTiny.Enabled = true;
-			this.axTiny.Location = new System.Drawing.Point(0, 0);
 			this.axTiny.Name = "axTiny";
-			this.axTiny.Size = new System.Drawing.Size(32, 32);
-			this.axTiny.TabIndex = 0;
 			this.Controls.Add(this.axTiny);
-			this.Name = "FormAx";
 			this.Load += new EventHandler(this.FormAx_Load);
-			this.ResumeLayout(false);
 		}
 	}
 }
