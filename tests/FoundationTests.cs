@@ -192,6 +192,8 @@ namespace Bradaren.Tests
             Assert.Equal("پنل 0912", strSecret.Decrypt());
             Assert.Equal("text", Cryptography.Decrypt(Cryptography.Encrypt("text", "key12345"), "key12345"));
             Assert.NotEqual("text", Cryptography.Decrypt(Cryptography.Encrypt("text", "key12345"), "other999"));
+            Assert.Equal("text", Cryptography.Decrypt(Cryptography.Encrypt("text", "key"), "key"));
+            Assert.Equal("text", Cryptography.Decrypt(Cryptography.Encrypt("text", "کلید رمز"), "کلید رمز"));
             Assert.Equal("", "not base64!".Decrypt());
         }
     }

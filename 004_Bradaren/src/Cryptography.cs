@@ -45,7 +45,9 @@ namespace Bradaren
 
             byte[] key = new byte[] { };
             byte[] IV = { 10, 20, 30, 40, 50, 60, 70, 80 };
-            key = System.Text.Encoding.UTF8.GetBytes(CryptoKey.Substring(0, 8));
+            // DES takes 8 bytes: the key's first 8 UTF-8 bytes, padded with zeros when it is shorter.
+            key = System.Text.Encoding.UTF8.GetBytes(CryptoKey);
+            Array.Resize(ref key, 8);
             //Here we want to Encrypt
             byte[] byteData;
             System.Security.Cryptography.DESCryptoServiceProvider des = new System.Security.Cryptography.DESCryptoServiceProvider();
@@ -84,7 +86,8 @@ namespace Bradaren
                 byte[] key = new byte[] { };
                 byte[] IV = { 10, 20, 30, 40, 50, 60, 70, 80 };
                 byte[] inputByteArray = new byte[stringToDecrypt.Length + 1];
-                key = System.Text.Encoding.UTF8.GetBytes(CryptoKey.Substring(0, 8));
+                key = System.Text.Encoding.UTF8.GetBytes(CryptoKey);
+                Array.Resize(ref key, 8);
                 System.Security.Cryptography.DESCryptoServiceProvider des = new System.Security.Cryptography.DESCryptoServiceProvider();
                 inputByteArray = Convert.FromBase64String(stringToDecrypt);
 
