@@ -109,6 +109,12 @@ namespace Bradaren.Tests
             Assert.True(SettingManagment.ActivateSetting(nID, false));
             Assert.True(SettingManagment.RemoveSetting(nID));
             Assert.Equal(0, SettingManagment.GetSetting(nID).ID);
+
+            // An ID that is not there touches no other row, such as one stored with ID 0.
+            DataBaseEx.ExecuteNonQuery("INSERT INTO Setting (ID, NameCAPTION) VALUES (0, 'Old')", Samaneh.AppParameters.ConnectionString);
+            Assert.False(SettingManagment.ActivateSetting(nID, false));
+            Assert.False(SettingManagment.RemoveSetting(nID));
+            Assert.Equal(1, Convert.ToInt32(DataBaseEx.ExecuteScalar("SELECT COUNT(*) FROM Setting WHERE ID = 0 AND Activate = 1", Samaneh.AppParameters.ConnectionString)));
         }
 
         [Fact]

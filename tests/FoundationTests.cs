@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -70,6 +71,19 @@ namespace Bradaren.Tests
             db.AddField("T", pdt, PersianDateTimeParts.Time);
             db.AddField("L", pdt, PersianDateTimeParts.Long);
             Assert.Equal("INSERT INTO T ([D], [T], [L]) VALUES (14030324, 93015, 14030324.093015)", db.GetInsertScript());
+
+            // The Persian culture writes 2/5 for 2.5; SQL takes the dot whatever the culture.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fa-IR");
+            try
+            {
+                Assert.EndsWith("14030324.093015)", db.GetInsertScript());
+                Assert.EndsWith("[L] = 14030324.093015 WHERE ID = 1", db.GetUpdateScript("ID = 1"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 
@@ -158,12 +172,14 @@ namespace Bradaren.Tests
         {
             Assert.False("1 UNION SELECT".IsSafe());
             Assert.True("Ali Rezaei".IsSafe());
+            Assert.True("a sandwich for Ali".IsSafe());
             Assert.Equal("abc", " abc<!--[if ".MakeSafe());
             Assert.Equal("ab", "ab cd".MakeSafe(3));
             Assert.True("<p>hi".HasHTMLTags());
             Assert.True("say <b>hi</b>".HasHTMLTags());
             Assert.False("plain text".HasHTMLTags());
             Assert.Equal("Title\nBody\n", "<html><script>x()</script><h1>Title</h1>\n\t<p>Body&nbsp;</p>\n</html>".HtmlToPlainText());
+            Assert.Equal("Title\n", "<SCRIPT>\nx()\n</SCRIPT><h1>Title</h1>".HtmlToPlainText());
         }
 
         [Fact]

@@ -157,9 +157,7 @@ namespace Bradaren {
 			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15816), Accounting.EducatorID);
 			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15840), Accounting.EmployeeID);
 			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15864), Accounting.CarID);
-			// The user field is always written as zero on insert, whatever Accounting.UserID
-			// holds; EditAccounting is the path that writes the real value.
-			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15878), 0);
+			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15878), Accounting.UserID);
 			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15894), Accounting.InteractResult);
 			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15926), Accounting.InteractType);
 			dataBaseEx.AddField (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15954), Accounting.OrderType);

@@ -323,7 +323,7 @@ namespace Bradaren
                         }
                         else if (f.ftType == DatabaseFieldTypes.Double)
                         {
-                            strValues += "" + f.dFieldValue.ToString() + "";
+                            strValues += "" + f.dFieldValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + "";
                         }
                         else if (f.ftType == DatabaseFieldTypes.String)
                         {
@@ -368,7 +368,7 @@ namespace Bradaren
                         }
                         else if (f1.ftType == DatabaseFieldTypes.Double)
                         {
-                            strTempValues = f1.dFieldValue.ToString();
+                            strTempValues = f1.dFieldValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else if (f1.ftType == DatabaseFieldTypes.String)
                         {
@@ -442,6 +442,8 @@ namespace Bradaren
             {
                 _cmd.Connection.Open();
                 _cmd.ExecuteNonQuery();
+                // Oracle has no @@IDENTITY, so its new ID is not known here.
+                if (this.DatabaseType == DatabaseTypes.Oracle) return 0;
 
                 _cmd.CommandText = "Select @@IDENTITY";
                 _result = _cmd.ExecuteScalar();

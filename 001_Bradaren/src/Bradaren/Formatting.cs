@@ -312,10 +312,11 @@ namespace Bradaren
         {
             string strRet = "";
             char[] split = { '\n' };
-            // Script blocks are removed before the generic tag pattern, so their bodies do not
-            // survive as text. "(.|\n)" lets a single tag span lines. Non-breaking space entities
-            // and apostrophes are dropped, and the result is then split into lines.
-            string[] BlockItems = (Regex.Replace(Regex.Replace(strHTML, "<script.*?</script>", string.Empty), "<(.|\n)*?>", string.Empty, RegexOptions.Multiline)).Replace("&nbsp;", "").Replace("\'", "").Split(split);
+            // Script blocks, in any case and across lines, are removed before the generic tag
+            // pattern, so their bodies do not survive as text. "(.|\n)" lets a single tag span
+            // lines. Non-breaking space entities and apostrophes are dropped, and the result is
+            // then split into lines.
+            string[] BlockItems = (Regex.Replace(Regex.Replace(strHTML, "<script.*?</script>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase), "<(.|\n)*?>", string.Empty, RegexOptions.Multiline)).Replace("&nbsp;", "").Replace("\'", "").Split(split);
             string strTemp = "";
             for (int i = 0; i< BlockItems.Length; i++)
             {
@@ -520,9 +521,10 @@ namespace Bradaren
             strText = strText.ToLower();
             foreach (string cmp in lsCheck)
             {
-                // Both sides are lowercased, so the upper-case entries in the list still match.
+                // Both sides are lowercased, so the upper-case entries in the list still match. An
+                // entry that is a plain word matches only a whole word, so "for" does not hold "or".
                 lt = cmp.ToLower();
-                if (strText.IndexOf(lt) >= 0)
+                if (Regex.IsMatch(lt, @"^\w+$") ? Regex.IsMatch(strText, @"\b" + lt + @"\b") : strText.IndexOf(lt) >= 0)
                     return false;
             }
 

@@ -226,9 +226,10 @@ namespace Bradaren.Bridadex
             if (nSettingID <= 0)
                 return false;
 
-            // When the ID is not found, Setting keeps its default ID and the delete runs with that
-            // ID.
+            // When the ID is not found, nothing is removed.
             SettingManagment instSetting = new SettingManagment(nSettingID);
+            if (instSetting.Setting.ID != nSettingID)
+                return false;
             return instSetting.RemoveSetting();
         }
 
@@ -258,6 +259,8 @@ namespace Bradaren.Bridadex
                 return false;
 
             SettingManagment instSetting = new SettingManagment(nSettingID);
+            if (instSetting.Setting.ID != nSettingID)
+                return false;
             return instSetting.ActivateSetting(bActivate);
         }
 
