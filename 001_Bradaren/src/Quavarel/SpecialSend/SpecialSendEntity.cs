@@ -114,6 +114,7 @@ namespace Quavarel.SpecialSend
 			                          and    rc.AccessTypes = 0
 			                          group by rc.StudentID) arc
 			                      , (select cc.ID as CC_NO
+			                           , cd.StudentID as CD_SID
 			                           , cc.SessionCount as CC_SC
 			                           , cc.DurationMinuteSud as CC_SD
 			                           , cd.LearnedNumber as CD_STD
@@ -122,22 +123,22 @@ namespace Quavarel.SpecialSend
 			                           , Round((cd.LearnedNumber * cc.DurationMinuteSud) / 60) || ':' || (Round(((Round((cd.LearnedNumber * cc.DurationMinuteSud) / 60) - ((cd.LearnedNumber * cc.DurationMinuteSud) / 60)) * 100) + 100) + substr(((Round((cd.LearnedNumber * cc.DurationMinuteSud) / 60) - ((cd.LearnedNumber * cc.DurationMinuteSud) / 60)) * 100 + 100), 3)) as CD_FTH
 			                           , cc.SessionCount - cd.LearnedNumber as DC_FTS
 			                           , Round(((cc.SessionCount * cc.DurationMinuteSud) / 60) - ((cd.LearnedNumber * cc.DurationMinuteSud) / 60)) || ':' || (Round(((Round(((cc.SessionCount * cc.DurationMinuteSud) / 60) - ((cd.LearnedNumber * cc.DurationMinuteSud) / 60)) - (((cc.SessionCount * cc.DurationMinuteSud) / 60) - ((cd.LearnedNumber * cc.DurationMinuteSud) / 60))) * 100) + 100) + substr(((Round(((cc.SessionCount * cc.DurationMinuteSud) / 60) - ((cd.LearnedNumber * cc.DurationMinuteSud) / 60)) - (((cc.SessionCount * cc.DurationMinuteSud) / 60) - ((cd.LearnedNumber * cc.DurationMinuteSud) / 60))) * 100 + 100), 3)) as DC_FTH
-			                      from   tblClubClasss cc, (select count(rc.ID) as LearnedNumber, sum(round(rc.DurationMinute / cc.DurationMinuteSud)) as LearnedSession, rc.StudentID as StudentID
+			                      from   tblClubClasss cc, (select count(rc.ID) as LearnedNumber, sum(round(rc.DurationMinute / cc.DurationMinuteSud)) as LearnedSession, rc.StudentID as StudentID, rc.ClubClassCategoryID as ClassID
 			                                                from   tblFI_Registration rc, tblClubClasss cc
 			                                                where rc.ClubClassCategoryID = cc.ID
 			                                                and rc.RelatedDate <= TRUNC(SYSDATE)
-			                                                group by rc.StudentID) cd
-			                      where  cc.ID = cd.StudentID
+			                                                group by rc.StudentID, rc.ClubClassCategoryID) cd
+			                      where  cc.ID = cd.ClassID
 			                      and    cc.ID in
 			                               (select ClubClassCategoryID
 			                                from   tblFI_Registration
 			                                where  Trunc(RelatedDate) = Trunc(SysDate))) cau
 			                      , tblStudents st
-			 where arc.Studentid = cau.CC_NO
-			 and cc_no = st.id
+			 where arc.Studentid = cau.CD_SID
+			 and cau.CD_SID = st.id
 			 and st.status = 0
 			 and st.mobiles > 0
-			 and TRUNC(TO_NUMBER(SUBSTR(dc_fts, 0, INSTR(dc_fts, '/')-1))) <= 2";
+			 and dc_fts <= 2";
 			e.SQLFilterClause = "";
 			e.SQLSortClause = "";
 			e.Title = @"یادآوری به هنرجویان بابت جلسات تئوری";
@@ -347,6 +348,8 @@ namespace Quavarel.SpecialSend
 			+ "and	  rst.ExamTestTypes = 1 "
 			+ "and	  rst.VerifyStudentStatus >= 2 "
 			+ "and	  rst.SendSMS = 0 "
+			+ "and 	  rst.ExamDate = se.ExamDate "
+			+ "and 	  st.Mobiles > 0 "
 			+ "and	  SaleTypes = 0";
 			e.SQLFilterClause = @"and	  rst.ExamDate >= :FromDate and rst.ExamDate <= :ToDate";
 			e.SQLSortClause = @"order by st.RegisterDate, st.ID";
@@ -368,7 +371,7 @@ namespace Quavarel.SpecialSend
 			e.KeyName = @"Student Holiday";
 			// The inner distinct collapses a student with several registrations in the range into
 			// one row before the join. The result still has one row per matching exception. The
-			// date range applies only to that subquery; rdt has no date condition of its own.
+			// date range applies to both subqueries, so only exceptions in the range are reported.
 			e.SQLCommand = @"select	  st.ID as StudentID
 					, st.Name_e as StudentName
 					, st.Mobiles as Mobile
@@ -395,6 +398,7 @@ namespace Quavarel.SpecialSend
 					   and    rc.Description = icdt.DateExceptionDescription
 					   and    MOD (rc.RelatedDate - trunc(rc.RelatedDate,'iw'), 7) = icdt.DayHourNumber
 					   and    rc.OnlineSurveyDoerID IS NULL
+					   and    rc.RelatedDate >= :FromDate and rc.RelatedDate <= :ToDate
 					 ) rdt
 				where st.StudentID = rdt.StudentID
 				and 	  st.Mobile <> 0 and st.Mobile is not null";
@@ -524,12 +528,11 @@ namespace Quavarel.SpecialSend
 			e.MessageType = MessageTypes.EducatorInspectioneExpireRemind;
 			e.KeyName = @"Educator Inspection Expired";
 			// 1461 days is 4 × 365 + 1, four years counting one leap day. The same offset appears
-			// in DateDesc, the filter and the sort, and must change in all three together. The
-			// join to tblClubClasss yields one row per matching class row, so an educator with
-			// several classes gets several rows.
-			e.SQLCommand = @"select cc.Educator_id as EducatorID, fi.Name_E as EducatorName, fi.Mobile, to_char(fi.Inspection_date + 1461, 'yyyy/mm/dd') as DateDesc
-			from tblClubClasss cc, tblFIs fi
-			where cc.educator_id = fi.Educator_ID
+			// in DateDesc, the filter and the sort, and must change in all three together. Only
+			// educators with a class are listed, one row each however many classes they have.
+			e.SQLCommand = @"select fi.Educator_ID as EducatorID, fi.Name_E as EducatorName, fi.Mobile, to_char(fi.Inspection_date + 1461, 'yyyy/mm/dd') as DateDesc
+			from tblFIs fi
+			where fi.Educator_ID in (select cc.educator_id from tblClubClasss cc)
 			and fi.Position in (21, 26)";
 			e.SQLFilterClause = @" and fi.Inspection_date + 1461 between :FromDate and :ToDate";
 			e.SQLSortClause = @"order by Inspection_date + 1461 ASC";
@@ -546,11 +549,11 @@ namespace Quavarel.SpecialSend
 			e.Party = Parties.Educator;
 			e.MessageType = MessageTypes.EducatorInsuranceExpireRemind;
 			e.KeyName = @"Educator Insurance Expired";
-			// Same join as the inspection entry, giving one row per matching class row. Rows are
-			// ordered by the nearest expiry first.
-			e.SQLCommand = @"select cc.Educator_id as EducatorID, fi.Name_E as EducatorName, fi.Mobile, to_char(fi.EndInsuranceDate, 'yyyy/mm/dd') as DateDesc
-			from tblClubClasss cc, tblFIs fi
-			where cc.educator_id = fi.Educator_ID
+			// Same educators as the inspection entry, one row each. Rows are ordered by the nearest
+			// expiry first.
+			e.SQLCommand = @"select fi.Educator_ID as EducatorID, fi.Name_E as EducatorName, fi.Mobile, to_char(fi.EndInsuranceDate, 'yyyy/mm/dd') as DateDesc
+			from tblFIs fi
+			where fi.Educator_ID in (select cc.educator_id from tblClubClasss cc)
 			and fi.Position in (21, 26)";
 			e.SQLFilterClause = @" and fi.EndInsuranceDate between :FromDate and :ToDate";
 			e.SQLSortClause = @"order by fi.EndInsuranceDate ASC";
@@ -567,10 +570,10 @@ namespace Quavarel.SpecialSend
 			e.Party = Parties.Educator;
 			e.MessageType = MessageTypes.EducatorEducardExpireRemind;
 			e.KeyName = @"Educator Educard Expired";
-			// Same join and ordering as the insurance entry, keyed on EndingValidity.
-			e.SQLCommand = @"select cc.Educator_id as EducatorID, fi.Name_E as EducatorName, fi.Mobile, to_char(fi.EndingValidity, 'yyyy/mm/dd') as DateDesc
-			from tblClubClasss cc, tblFIs fi
-			where cc.educator_id = fi.Educator_ID
+			// Same educators and ordering as the insurance entry, keyed on EndingValidity.
+			e.SQLCommand = @"select fi.Educator_ID as EducatorID, fi.Name_E as EducatorName, fi.Mobile, to_char(fi.EndingValidity, 'yyyy/mm/dd') as DateDesc
+			from tblFIs fi
+			where fi.Educator_ID in (select cc.educator_id from tblClubClasss cc)
 			and fi.Position in (21, 26)";
 			e.SQLFilterClause = @" and fi.EndingValidity between :FromDate and :ToDate";
 			e.SQLSortClause = @"order by fi.EndingValidity ASC";
