@@ -68,12 +68,14 @@ namespace Bradaren
                     {
                         // The key is opened writable although it is only read, so a read-only
                         // registry key fails and returns Unknown.
-                        RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true);
-                        if (OurKey == null)
-                            return DatabaseTypes.Unknown;
-                        // The stored value must convert to DatabaseTypes. A missing value or one
-                        // of another type throws and falls back to Unknown.
-                        return (DatabaseTypes)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehDBType);
+                        using (RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true))
+                        {
+                            if (OurKey == null)
+                                return DatabaseTypes.Unknown;
+                            // The stored value must convert to DatabaseTypes. A missing value or one
+                            // of another type throws and falls back to Unknown.
+                            return (DatabaseTypes)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehDBType);
+                        }
                     }
                     catch
                     {
@@ -115,10 +117,12 @@ namespace Bradaren
                 {
                     // No try/catch is used here, so an access error propagates, while a missing
                     // key gives an empty string. A missing value returns null.
-                    RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true);
-                    if (OurKey == null)
-                        return string.Empty;
-                    return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehDBFilePath);
+                    using (RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true))
+                    {
+                        if (OurKey == null)
+                            return string.Empty;
+                        return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehDBFilePath);
+                    }
                 }
             }
 
@@ -127,10 +131,12 @@ namespace Bradaren
             {
                 get
                 {
-                    RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true);
-                    if (OurKey == null)
-                        return string.Empty;
-                    return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeyArchiveDBFilePath);
+                    using (RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true))
+                    {
+                        if (OurKey == null)
+                            return string.Empty;
+                        return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeyArchiveDBFilePath);
+                    }
                 }
             }
 
@@ -139,10 +145,12 @@ namespace Bradaren
             {
                 get
                 {
-                    RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true);
-                    if (OurKey == null)
-                        return string.Empty;
-                    return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehServerDBName);
+                    using (RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true))
+                    {
+                        if (OurKey == null)
+                            return string.Empty;
+                        return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehServerDBName);
+                    }
                 }
             }
 
@@ -151,10 +159,12 @@ namespace Bradaren
             {
                 get
                 {
-                    RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true);
-                    if (OurKey == null)
-                        return string.Empty;
-                    return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeyArchiveServerDBName);
+                    using (RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true))
+                    {
+                        if (OurKey == null)
+                            return string.Empty;
+                        return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeyArchiveServerDBName);
+                    }
                 }
             }
 
@@ -163,10 +173,12 @@ namespace Bradaren
             {
                 get
                 {
-                    RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true);
-                    if (OurKey == null)
-                        return string.Empty;
-                    return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehServerName);
+                    using (RegistryKey OurKey = Registry.CurrentUser.OpenSubKey(Quavarel.AppParameters.RegisterySettingKey, true))
+                    {
+                        if (OurKey == null)
+                            return string.Empty;
+                        return (string)OurKey.GetValue(Quavarel.AppParameters.RegkeySamanehServerName);
+                    }
                 }
             }
 

@@ -765,15 +765,15 @@ namespace Bradaren
             string strTemp = "";
             for (int idx = 0; idx < HTMLTags.Length; idx++)
             {
-                strTemp = "<" + HTMLTags[idx];
-                if (strText.IndexOf(strTemp) > 0)
+                strTemp = "<" + HTMLTags[idx].ToLower();
+                if (strText.IndexOf(strTemp) >= 0)
                 {
                     return true;
                 }
                 else
                 {
-                    strTemp = "</" + HTMLTags[idx];
-                    if (strText.IndexOf(strTemp) > 0)
+                    strTemp = "</" + HTMLTags[idx].ToLower();
+                    if (strText.IndexOf(strTemp) >= 0)
                     {
                         return true;
                     }
@@ -833,7 +833,7 @@ namespace Bradaren
             foreach (string s in arrSQL)
             {
                 strTemp = s.ToLower();
-                if (strText.IndexOf(strTemp) >= 0)
+                if (System.Text.RegularExpressions.Regex.IsMatch(strText, @"\b" + strTemp + @"\b"))
                 {
                     return false;
                 }

@@ -579,7 +579,8 @@ namespace Bradaren
         public static string PutZeroTo(this int nNumber, int nDigits)
         {
             string strNumber = nNumber.ToString();
-            // The minus sign counts toward the width. For example, -5 padded to 3 gives "0-5".
+            // The minus sign counts toward the width and stays in front. For example, -5 padded to 3
+            // gives "-05".
             int iLength = nDigits - strNumber.ToString().Length;
             if (nDigits <= 0)
             {
@@ -595,7 +596,7 @@ namespace Bradaren
                 strZero = strZero + "0";
             }
 
-            return strZero + strNumber;
+            return nNumber < 0 ? "-" + strZero + strNumber.Substring(1) : strZero + strNumber;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -22,7 +22,7 @@ namespace Quavarel
 			{
 				// The key is opened writable even though this getter only reads it. If the key
 				// does not exist, the method returns an empty string instead of throwing.
-				Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				using (Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
 				if (oRegistryKey == null)
 					return string.Empty;
 				else
@@ -37,7 +37,7 @@ namespace Quavarel
 			{							
 				// Uses the same registry value as ShortOwnerName. The only difference is the fixed
 				// prefix added to the decrypted name.
-				Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				using (Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
 				if (oRegistryKey == null)
 					return string.Empty;
 				else
@@ -50,7 +50,7 @@ namespace Quavarel
 		/// key exists but the value is missing, GetValue returns null, so this can be null as well
 		/// as empty.
 		/// </summary>
-		public static string ApplicationExecuationPath { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+		public static string ApplicationExecuationPath { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { using (Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
 			if (oRegistryKey == null)
 				return string.Empty;
 			else
@@ -61,7 +61,7 @@ namespace Quavarel
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get 
 			{
-				Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				using (Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
 				if (oRegistryKey == null)
 					return string.Empty;
 				else
@@ -74,7 +74,7 @@ namespace Quavarel
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get 
 			{
-				Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				using (Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
 				if (oRegistryKey == null)
 					return string.Empty;
 				else
@@ -90,7 +90,7 @@ namespace Quavarel
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get 
 			{ 
-				Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				using (Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
 				if (oRegistryKey == null)
 					return string.Empty;
 				else
@@ -105,7 +105,7 @@ namespace Quavarel
 			{
 				// A missing key maps to SmsPanelTypes.Unknown. A stored value that matches no
 				// member is still cast, without checking, to an SmsPanelTypes value.
-				Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
+				using (Microsoft.Win32.RegistryKey oRegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
 
 				if (oRegistryKey == null)
 					return SmsPanelTypes.Unknown;

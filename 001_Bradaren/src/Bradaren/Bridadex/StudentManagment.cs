@@ -403,6 +403,7 @@ namespace Bradaren.Bridadex
             {
                 lDbCmd.Connection.Open();
                 nStudentID = Formatting.ToInt32(lDbCmd.ExecuteScalar());
+                lDbCmd.Connection.Close();
                 // The second command uses the archive connection string, so a student moved to the
                 // archive keeps its number reserved.
                 lDbCmd = new OleDbCommand(Res.GetString("sqlLastArchiveStudentID"), new OleDbConnection(AppParameters.ArchiveConnectionString));

@@ -15,22 +15,26 @@ namespace Bradaren.LMS
             {
 				// The key is opened for writing although it is only read, so the call needs write
 				// access to it.
-				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
-				// A missing settings key gives an empty string, but a missing value under an
-				// existing key gives null.
-				if (key == null)
-					return string.Empty;
-				return (string)key.GetValue(AppParameters.RegkeyServerName);
+				using (RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
+				{
+					// A missing settings key gives an empty string, but a missing value under an
+					// existing key gives null.
+					if (key == null)
+						return string.Empty;
+					return (string)key.GetValue(AppParameters.RegkeyServerName);
+				}
 			}
 		}
 		public static string DBName
 		{
 			get
 			{
-				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
-				if (key == null)
-					return string.Empty;
-				return (string)key.GetValue(AppParameters.RegkeyDBName);
+				using (RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
+				{
+					if (key == null)
+						return string.Empty;
+					return (string)key.GetValue(AppParameters.RegkeyDBName);
+				}
 			}
 		}
 
@@ -39,10 +43,12 @@ namespace Bradaren.LMS
 		{
 			get
 			{
-				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
-				if (key == null)
-					return string.Empty;
-				return (string)key.GetValue(AppParameters.RegkeyDBUserName);
+				using (RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
+				{
+					if (key == null)
+						return string.Empty;
+					return (string)key.GetValue(AppParameters.RegkeyDBUserName);
+				}
 			}
 		}
 		
@@ -50,10 +56,12 @@ namespace Bradaren.LMS
 		{
 			get
 			{
-				RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true);
-				if (key == null)
-					return string.Empty;
-				return (string)key.GetValue(AppParameters.RegkeyDBPassword);
+				using (RegistryKey key = Registry.CurrentUser.OpenSubKey(AppParameters.RegisterySettingKey, true))
+				{
+					if (key == null)
+						return string.Empty;
+					return (string)key.GetValue(AppParameters.RegkeyDBPassword);
+				}
 			}
 		}
     }

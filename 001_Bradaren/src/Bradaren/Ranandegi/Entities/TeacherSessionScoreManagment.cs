@@ -272,8 +272,8 @@ namespace Bradaren.Ranandegi.Entities
             "	AVG(VehicleScore) 	AS Vehicle                     ," +
             "	AVG(MiscWorksScore) 	AS MiscWorks               " +
             String.Format("FROM {0} WHERE TeacherID = {1} ", ViewName, teacherID) +
-            "	AND SessionStartDateTime >= '" + pdtStart.ToString("YYYY/MM/DD", true) + "' " +
-            "	AND SessionFinishDateTime <= '" + pdtFinish.ToString("YYYY/MM/DD", true) + "' " +
+            (pdtStart.Date > 0 ? "	AND SessionStartDateTime >= '" + pdtStart.ToString("YYYY/MM/DD", true) + "' " : "") +
+            (pdtFinish.Date > 0 ? "	AND SessionFinishDateTime <= '" + pdtFinish.ToString("YYYY/MM/DD", true) + "' " : "") +
             "Group By TeacherID",  ConnectionString);
             if (dt == null || dt.Rows.Count <= 0) return null;
 
