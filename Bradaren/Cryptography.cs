@@ -43,16 +43,14 @@ namespace Bradaren
             if (string.IsNullOrEmpty(stringToEncrypt))
                 return "";
 
-            byte[] key = new byte[] { };
             byte[] IV = { 10, 20, 30, 40, 50, 60, 70, 80 };
             // DES takes 8 bytes: the key's first 8 UTF-8 bytes, padded with zeros when it is shorter.
-            key = System.Text.Encoding.UTF8.GetBytes(CryptoKey);
+            byte[] key = System.Text.Encoding.UTF8.GetBytes(CryptoKey);
             Array.Resize(ref key, 8);
             //Here we want to Encrypt
-            byte[] byteData;
             System.Security.Cryptography.DESCryptoServiceProvider des = new System.Security.Cryptography.DESCryptoServiceProvider();
 
-            byteData = System.Text.Encoding.UTF8.GetBytes(stringToEncrypt);
+            byte[] byteData = System.Text.Encoding.UTF8.GetBytes(stringToEncrypt);
 
 
             MemoryStream ms = new MemoryStream();
@@ -65,14 +63,12 @@ namespace Bradaren
 
         public static string Encrypt(string strEncrypt, string strCryptoKey)
         {
-            Cryptography ED = new Cryptography(strCryptoKey);
-            return ED.Encrypt(strEncrypt);
+            return new Cryptography(strCryptoKey).Encrypt(strEncrypt);
         }
 
         public static string Decrypt(string stringToDecrypt, string strCryptoKey)
         {
-            Cryptography ED = new Cryptography(strCryptoKey);
-            return ED.Decrypt(stringToDecrypt);
+            return new Cryptography(strCryptoKey).Decrypt(stringToDecrypt);
         }
 
         public string Decrypt(string stringToDecrypt)
@@ -83,13 +79,11 @@ namespace Bradaren
                     return "";
 
                 stringToDecrypt = stringToDecrypt.Replace("@", "+");
-                byte[] key = new byte[] { };
                 byte[] IV = { 10, 20, 30, 40, 50, 60, 70, 80 };
-                byte[] inputByteArray = new byte[stringToDecrypt.Length + 1];
-                key = System.Text.Encoding.UTF8.GetBytes(CryptoKey);
+                byte[] key = System.Text.Encoding.UTF8.GetBytes(CryptoKey);
                 Array.Resize(ref key, 8);
                 System.Security.Cryptography.DESCryptoServiceProvider des = new System.Security.Cryptography.DESCryptoServiceProvider();
-                inputByteArray = Convert.FromBase64String(stringToDecrypt);
+                byte[] inputByteArray = Convert.FromBase64String(stringToDecrypt);
 
                 MemoryStream outputStream = new MemoryStream();
                 System.Security.Cryptography.CryptoStream cs = new System.Security.Cryptography.CryptoStream(outputStream, des.CreateDecryptor(key, IV), System.Security.Cryptography.CryptoStreamMode.Write);
@@ -97,9 +91,7 @@ namespace Bradaren
                 cs.Write(inputByteArray, 0, inputByteArray.Length);
                 cs.FlushFinalBlock();
 
-                System.Text.Encoding encoding = System.Text.Encoding.UTF8;
-
-                return encoding.GetString(outputStream.ToArray());
+                return System.Text.Encoding.UTF8.GetString(outputStream.ToArray());
 
             }
             catch
