@@ -2,9 +2,6 @@ using System;
 using System.Data;
 
 using Bradaren.LMS;
-using NXhlman = Bradaren;
-using NXpsdp = Bradaren;
-using NXpdt = Bradaren;
 
 namespace Bradaren.Ranandegi.Entities
 {
@@ -64,33 +61,33 @@ namespace Bradaren.Ranandegi.Entities
         {
             try
             {
-                TeacherSessionScore.ID = NXpsdp.MetaData.ToInt32(dtRow, "ID");
-                TeacherSessionScore.UserID = NXpsdp.MetaData.ToInt32(dtRow, "UserID");
-                TeacherSessionScore.TeacherID = NXpsdp.MetaData.ToInt32(dtRow, "TeacherID");
-                TeacherSessionScore.SessionID = NXpsdp.MetaData.ToInt32(dtRow, "SessionID");
-                TeacherSessionScore.DateTime = NXpsdp.MetaData.ToPersianDateTime(dtRow, "DateTime");
-                TeacherSessionScore.IP = NXpsdp.MetaData.ToString(dtRow, "IP");
-                TeacherSessionScore.OverallScore = NXpsdp.MetaData.ToInt32(dtRow, "OverallScore");
-                TeacherSessionScore.AbilityScore = NXpsdp.MetaData.ToInt32(dtRow, "AbilityScore");
-                TeacherSessionScore.BehaviorScore = NXpsdp.MetaData.ToInt32(dtRow, "BehaviorScore");
-                TeacherSessionScore.PunctualityScore = NXpsdp.MetaData.ToInt32(dtRow, "PunctualityScore");
-                TeacherSessionScore.VehicleScore = NXpsdp.MetaData.ToInt32(dtRow, "VehicleScore");
-                TeacherSessionScore.MiscWorksScore = NXpsdp.MetaData.ToInt32(dtRow, "MiscWorksScore");
-                TeacherSessionScore.Descriptions = NXpsdp.MetaData.ToString(dtRow, "Descriptions");
-                TeacherSessionScore.UserName = NXpsdp.MetaData.ToString(dtRow, "UserName");
-                TeacherSessionScore.UserFamily = NXpsdp.MetaData.ToString(dtRow, "UserFamily");
-                TeacherSessionScore.UserUN = NXpsdp.MetaData.ToString(dtRow, "UserUN");
+                TeacherSessionScore.ID = MetaData.ToInt32(dtRow, "ID");
+                TeacherSessionScore.UserID = MetaData.ToInt32(dtRow, "UserID");
+                TeacherSessionScore.TeacherID = MetaData.ToInt32(dtRow, "TeacherID");
+                TeacherSessionScore.SessionID = MetaData.ToInt32(dtRow, "SessionID");
+                TeacherSessionScore.DateTime = MetaData.ToPersianDateTime(dtRow, "DateTime");
+                TeacherSessionScore.IP = MetaData.ToString(dtRow, "IP");
+                TeacherSessionScore.OverallScore = MetaData.ToInt32(dtRow, "OverallScore");
+                TeacherSessionScore.AbilityScore = MetaData.ToInt32(dtRow, "AbilityScore");
+                TeacherSessionScore.BehaviorScore = MetaData.ToInt32(dtRow, "BehaviorScore");
+                TeacherSessionScore.PunctualityScore = MetaData.ToInt32(dtRow, "PunctualityScore");
+                TeacherSessionScore.VehicleScore = MetaData.ToInt32(dtRow, "VehicleScore");
+                TeacherSessionScore.MiscWorksScore = MetaData.ToInt32(dtRow, "MiscWorksScore");
+                TeacherSessionScore.Descriptions = MetaData.ToString(dtRow, "Descriptions");
+                TeacherSessionScore.UserName = MetaData.ToString(dtRow, "UserName");
+                TeacherSessionScore.UserFamily = MetaData.ToString(dtRow, "UserFamily");
+                TeacherSessionScore.UserUN = MetaData.ToString(dtRow, "UserUN");
 
-                TeacherSessionScore.TeacherName = NXpsdp.MetaData.ToString(dtRow, "TeacherName");
-                TeacherSessionScore.TeacherFamily = NXpsdp.MetaData.ToString(dtRow, "TeacherFamily");
-                TeacherSessionScore.TeacherPicFileName = NXpsdp.MetaData.ToString(dtRow, "TeacherPicFileName");
-                TeacherSessionScore.TeacherGender = NXpsdp.MetaData.ToBoolean(dtRow, "TeacherGender");
+                TeacherSessionScore.TeacherName = MetaData.ToString(dtRow, "TeacherName");
+                TeacherSessionScore.TeacherFamily = MetaData.ToString(dtRow, "TeacherFamily");
+                TeacherSessionScore.TeacherPicFileName = MetaData.ToString(dtRow, "TeacherPicFileName");
+                TeacherSessionScore.TeacherGender = MetaData.ToBoolean(dtRow, "TeacherGender");
 
-                TeacherSessionScore.SessionStartDateTime = new NXpdt.PersianDateTime(
-                    NXpsdp.MetaData.ToInt32(dtRow, "SessionDate"), NXpsdp.MetaData.ToInt32(dtRow, "SessionFrom") * 100 );
+                TeacherSessionScore.SessionStartDateTime = new PersianDateTime(
+                    MetaData.ToInt32(dtRow, "SessionDate"), MetaData.ToInt32(dtRow, "SessionFrom") * 100 );
 
-                TeacherSessionScore.SessionFinishDateTime = new NXpdt.PersianDateTime(
-                    NXpsdp.MetaData.ToInt32(dtRow, "SessionDate"), NXpsdp.MetaData.ToInt32(dtRow, "SessionTo") * 100);
+                TeacherSessionScore.SessionFinishDateTime = new PersianDateTime(
+                    MetaData.ToInt32(dtRow, "SessionDate"), MetaData.ToInt32(dtRow, "SessionTo") * 100);
                 return true;
             }
             catch
@@ -230,8 +227,8 @@ namespace Bradaren.Ranandegi.Entities
         {
             get
             {
-                return NXpsdp.Formatting.ToInt32(
-                    NXhlman.DataBaseEx.ExecuteScalar(
+                return Formatting.ToInt32(
+                    DataBaseEx.ExecuteScalar(
                             String.Format("SELECT COUNT (*) FROM {0}", TableName),
                             ConnectionString
                             )
@@ -247,19 +244,19 @@ namespace Bradaren.Ranandegi.Entities
             ConnectionString);
             if (dt == null || dt.Rows.Count <= 0) return null;
 
-            value.Count = NXpsdp.Formatting.ToInt32(dt.Rows[0]["Count"]);
-            value.TeacherID = NXpsdp.Formatting.ToInt32(dt.Rows[0]["TeacherID"]);
-            value.Overall = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Overall"]);
-            value.Ability = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Ability"]);
-            value.Behavior = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Behavior"]);
-            value.Punctuality = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Punctuality"]);
-            value.Vehicle = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Vehicle"]);
-            value.MiscWorks = NXpsdp.Formatting.ToDouble(dt.Rows[0]["MiscWorks"]);
+            value.Count = Formatting.ToInt32(dt.Rows[0]["Count"]);
+            value.TeacherID = Formatting.ToInt32(dt.Rows[0]["TeacherID"]);
+            value.Overall = Formatting.ToDouble(dt.Rows[0]["Overall"]);
+            value.Ability = Formatting.ToDouble(dt.Rows[0]["Ability"]);
+            value.Behavior = Formatting.ToDouble(dt.Rows[0]["Behavior"]);
+            value.Punctuality = Formatting.ToDouble(dt.Rows[0]["Punctuality"]);
+            value.Vehicle = Formatting.ToDouble(dt.Rows[0]["Vehicle"]);
+            value.MiscWorks = Formatting.ToDouble(dt.Rows[0]["MiscWorks"]);
             return value;
         }
         //------------------------------------------------------------
         public static TeacherSessionScoreValues GetTeacherScore
-            (int teacherID, NXpdt.PersianDateTime pdtStart, NXpdt.PersianDateTime pdtFinish)
+            (int teacherID, PersianDateTime pdtStart, PersianDateTime pdtFinish)
         {
             if (pdtStart.Date <= 0 && pdtFinish.Date <= 0) return GetTeacherScore(teacherID);
             TeacherSessionScoreValues value = new TeacherSessionScoreValues();
@@ -277,14 +274,14 @@ namespace Bradaren.Ranandegi.Entities
             "Group By TeacherID",  ConnectionString);
             if (dt == null || dt.Rows.Count <= 0) return null;
 
-            value.Count = NXpsdp.Formatting.ToInt32(dt.Rows[0]["Count"]);
-            value.TeacherID = NXpsdp.Formatting.ToInt32(dt.Rows[0]["TeacherID"]);
-            value.Overall = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Overall"]);
-            value.Ability = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Ability"]);
-            value.Behavior = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Behavior"]);
-            value.Punctuality = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Punctuality"]);
-            value.Vehicle = NXpsdp.Formatting.ToDouble(dt.Rows[0]["Vehicle"]);
-            value.MiscWorks = NXpsdp.Formatting.ToDouble(dt.Rows[0]["MiscWorks"]);
+            value.Count = Formatting.ToInt32(dt.Rows[0]["Count"]);
+            value.TeacherID = Formatting.ToInt32(dt.Rows[0]["TeacherID"]);
+            value.Overall = Formatting.ToDouble(dt.Rows[0]["Overall"]);
+            value.Ability = Formatting.ToDouble(dt.Rows[0]["Ability"]);
+            value.Behavior = Formatting.ToDouble(dt.Rows[0]["Behavior"]);
+            value.Punctuality = Formatting.ToDouble(dt.Rows[0]["Punctuality"]);
+            value.Vehicle = Formatting.ToDouble(dt.Rows[0]["Vehicle"]);
+            value.MiscWorks = Formatting.ToDouble(dt.Rows[0]["MiscWorks"]);
 
             return value;
         }
@@ -312,7 +309,7 @@ namespace Bradaren.Ranandegi.Entities
                 PunctualityScore = punctuality,
                 VehicleScore = vehicle,
                 MiscWorksScore = miscWorks,
-                DateTime = NXpdt.PersianDateTime.Now,
+                DateTime = PersianDateTime.Now,
                 IP = "",
                 Descriptions = descriptions,
             });
