@@ -59,7 +59,6 @@ namespace Bradaren {
 
 		public AccountingManagment () {
 			m_entityAccounting = new AccountingEntity ();
-			m_entityAccounting = new AccountingEntity ();
 		}
 
 		public AccountingManagment (AccountingEntity entityAccounting) {

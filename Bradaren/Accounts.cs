@@ -103,7 +103,6 @@ namespace Bradaren
         public AccountsManagment()
         {
             m_entityAccounts = new AccountsEntity();
-            m_entityAccounts = new AccountsEntity();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -30,7 +30,6 @@ namespace Bradaren
         public EduWorkTimeManagment()
         {
             this.m_entityEduWorkTime = new EduWorkTimeEntity();
-            this.m_entityEduWorkTime = new EduWorkTimeEntity();
 
         }
 

@@ -29,14 +29,11 @@ namespace Bradaren
 		}
 
 		/// <summary>
-		/// Assigns a new empty entity twice, once through the field and once through the property;
-		/// a caller always gets a non-null Educator.
+		/// Starts with an empty entity, so a caller always gets a non-null Educator.
 		/// </summary>
 		public EducatorManagment()
 		{
 			m_entityEducator = new EducatorEntity();
-			
-			Educator = new EducatorEntity();
 		}
 
 		/// <summary>

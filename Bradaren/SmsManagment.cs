@@ -80,7 +80,6 @@ namespace Bradaren
         public SmsManagment()
         {
             m_entitySms = new SmsEntity();
-            Sms = new SmsEntity();
         }
 
         public SmsManagment(SmsEntity elmSms)

@@ -35,8 +35,6 @@ namespace Bradaren
         public TeacherManagment()
         {
             m_entityTeacher = new TeacherEntity();
-
-            m_entityTeacher = new TeacherEntity();
         }
 
         /// <summary>

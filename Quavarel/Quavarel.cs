@@ -451,7 +451,6 @@ namespace Quavarel
 		{
 			YC8OC9ybnMTkLRMSm4.w.eq();
 			m_entityUserGroup = new UserGroupEntity();
-			UserGroup = new UserGroupEntity();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

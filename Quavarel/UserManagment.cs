@@ -31,7 +31,6 @@ namespace Quavarel
         public UserManagment()
         {
             m_entityUser = new UserEntity();
-            User = new UserEntity();
         }
         public UserManagment(UserEntity elmUser)
         {

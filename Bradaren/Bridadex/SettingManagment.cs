@@ -55,7 +55,6 @@ namespace Bradaren.Bridadex
         public SettingManagment()
         {
             m_entitySetting = new SettingEntity();
-            m_entitySetting = new SettingEntity();
         }
 
         /// <summary>

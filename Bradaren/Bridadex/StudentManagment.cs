@@ -59,8 +59,6 @@ namespace Bradaren.Bridadex
         public StudentManagment()
         {
             m_entityStudent = new StudentEntity();
-
-            m_entityStudent = new StudentEntity();
         }
 
 

@@ -33,7 +33,6 @@ namespace Bradaren.Bridadex
         public StudentTheoSessionManagment()
         {
             m_entityStudentTheoSession = new StudentTheoSessionEntity();
-            m_entityStudentTheoSession = new StudentTheoSessionEntity();
 
         }
 

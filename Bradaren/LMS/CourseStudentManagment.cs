@@ -44,7 +44,6 @@ namespace Bradaren.LMS
         public CourseStudentManagment()
         {
             m_entityCourseStudent = new CourseStudentEntity();
-            CourseStudent = new CourseStudentEntity();
         }
         /// <summary>
         /// .ctor

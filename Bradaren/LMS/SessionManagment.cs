@@ -59,7 +59,6 @@ namespace Bradaren.LMS
         public SessionManagment()
         {
             m_entitySession = new SessionEntity();
-            m_entitySession = new SessionEntity();
         }
 
         public SessionManagment(SessionEntity entitySession)

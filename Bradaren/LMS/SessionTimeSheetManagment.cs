@@ -66,8 +66,6 @@ namespace Bradaren.LMS
             Logic.Tuning();
 
             m_entitySessionTimeSheet = new SessionTimeSheetEntity();
-
-            m_entitySessionTimeSheet = new SessionTimeSheetEntity();
         }
 
         public SessionTimeSheetManagment(SessionTimeSheetEntity entitySessionTimeSheet)

@@ -54,7 +54,6 @@ namespace Bradaren.LMS
         public SiteSettingsManagment()
         {
             m_entitySiteSettings = new SiteSettingsEntity();
-            m_entitySiteSettings = new SiteSettingsEntity();
         }
 
         /// <summary>

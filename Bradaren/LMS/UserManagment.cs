@@ -44,7 +44,6 @@ namespace Bradaren.LMS
         {
             ///Create Entity
             m_entityUser = new UserEntity();
-            m_entityUser = new UserEntity();
         }
         public UserManagment(UserEntity entityUser)
         {

@@ -28,7 +28,6 @@ namespace Bradaren.Ranandegi.Entities
         public TeacherSessionScoreManagment()
         {
             m_entityTeacherSessionScore = new TeacherSessionScoreEntity();
-            m_entityTeacherSessionScore = new TeacherSessionScoreEntity();
         }
         //------------------------------------------------------------
         public TeacherSessionScoreManagment(TeacherSessionScoreEntity entityTeacherSessionScore)
