@@ -79,48 +79,46 @@ namespace Bradaren {
 			}
 
 			var dataBaseEx = new DataBaseEx (AccountingTableName, DatabaseType, ConnectionString);
-			string str;
-
-			str = a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15314);
+			string strCommand = a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15314);
 			// The query text comes from a template whose table-name and id placeholders are
 			// swapped in by plain string replacement; the id is an int, so only digits reach the
 			// command.
-			str = str.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15412), AccountingTableName);
-			str = str.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15430), nAccountingID.ToString ());
-			dataBaseEx.Command = str;
+			strCommand = strCommand.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15412), AccountingTableName);
+			strCommand = strCommand.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15430), nAccountingID.ToString ());
+			dataBaseEx.Command = strCommand;
 
-			DataTable v = dataBaseEx.Execute ();
-			if (v == null) {
+			DataTable dtAccounting = dataBaseEx.Execute ();
+			if (dtAccounting == null) {
 				return false;
 			}
 
 			// An empty result leaves the entity untouched, so a caller reading Accounting after
 			// false sees the previous or default values.
-			if (v.Rows.Count <= 0) {
+			if (dtAccounting.Rows.Count <= 0) {
 				return false;
 			}
 
 			// Each column is converted directly; a DBNull in any numeric column throws rather than
 			// yielding zero.
-			Accounting.Date = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15462)]);
-			Accounting.Time = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15474)]);
-			Accounting.Amount = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15486)]);
-			Accounting.StudentID = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15502)]);
-			Accounting.EducatorID = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15524)]);
-			Accounting.EmployeeID = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15548)]);
-			Accounting.CarID = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15572)]);
-			Accounting.UserID = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15586)]);
-			Accounting.InteractResult = Convert.ToByte (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15602)]);
+			Accounting.Date = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15462)]);
+			Accounting.Time = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15474)]);
+			Accounting.Amount = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15486)]);
+			Accounting.StudentID = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15502)]);
+			Accounting.EducatorID = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15524)]);
+			Accounting.EmployeeID = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15548)]);
+			Accounting.CarID = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15572)]);
+			Accounting.UserID = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15586)]);
+			Accounting.InteractResult = Convert.ToByte (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15602)]);
 			// InteractType goes through its string form, so the column must render as "True" or
 			// "False" for bool.Parse to succeed.
-			Accounting.InteractType = bool.Parse (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15634)].ToString ());
-			Accounting.OrderType = Convert.ToByte (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15662)]);
-			Accounting.ReceiptNum = v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15684)].ToString ();
-			Accounting.Description = v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15708)].ToString ();
-			Accounting.Name = v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15734)].ToString ();
+			Accounting.InteractType = bool.Parse (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15634)].ToString ());
+			Accounting.OrderType = Convert.ToByte (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15662)]);
+			Accounting.ReceiptNum = dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15684)].ToString ();
+			Accounting.Description = dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15708)].ToString ();
+			Accounting.Name = dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15734)].ToString ();
 			// ID is read back from the row so later Edit, Remove and Activate calls target this
 			// same record.
-			Accounting.ID = Convert.ToInt32 (v.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15746)]);
+			Accounting.ID = Convert.ToInt32 (dtAccounting.Rows [0] [a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(15746)]);
 
 			return true;
 		}
@@ -250,12 +248,10 @@ namespace Bradaren {
 			}
 
 			var dataBaseEx = new DataBaseEx (AppParameters.AccoutingTableName, AppParameters.DatabaseType, AppParameters.ConnectionString);
-			string str;
-
-			str = a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(16380);
-			str = str.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(16492), AppParameters.AccoutingTableName);
-			str = str.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(16510), nAccountingID.ToString ());
-			dataBaseEx.Command = str;
+			string strCommand = a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(16380);
+			strCommand = strCommand.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(16492), AppParameters.AccoutingTableName);
+			strCommand = strCommand.Replace (a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(16510), nAccountingID.ToString ());
+			dataBaseEx.Command = strCommand;
 
 			// The scalar result goes through Formatting.ToInt32 instead of a direct cast, so a
 			// count of 0 reads as 0 rather than failing.

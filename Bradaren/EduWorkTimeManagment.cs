@@ -239,13 +239,13 @@ namespace Bradaren
            
             if (typeRest == EducatorWorkTimeRestTypes.NoRest)
                 nHourCount = 7;
-            double t = nStartTime;
+            double dSlotStart = nStartTime;
             // Starting as true means the first slot gets no gap before it.
             bool IsRest = true;
             for (int i = 0; i < nHourCount; i++)
             {
                 ehHour = new EducatorHours();
-                ehHour.StartTime = t;
+                ehHour.StartTime = dSlotStart;
                 ehHour.FinishTime = ehHour.StartTime + 2;
                 // Educator gets the rest at the fourth position
                 if (i == 3 && typeRest!= EducatorWorkTimeRestTypes.NoRest )
@@ -264,7 +264,7 @@ namespace Bradaren
                     }
                     // The rest slot gets no dRestAfter gap, and the next work slot starts exactly
                     // where the rest ends.
-                    t = ehHour.FinishTime;
+                    dSlotStart = ehHour.FinishTime;
                     ehHour.HourType = HourTypes.Rest;
                     IsRest = true;
                 }
@@ -279,7 +279,7 @@ namespace Bradaren
                     }
 
                     ehHour.HourType = HourTypes.Work;
-                    t = ehHour.FinishTime;
+                    dSlotStart = ehHour.FinishTime;
                     IsRest = false;
                 }
 

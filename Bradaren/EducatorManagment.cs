@@ -66,7 +66,7 @@ namespace Bradaren
 			if (nEducatorID <= 0)
 				return false;
 
-			DataBaseEx m_db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
+			DataBaseEx db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
 
 			// The ID is spliced into the command text as a string rather than passed as a
 			// parameter; it is an int here, so only digits and a minus sign can reach the SQL.
@@ -74,9 +74,9 @@ namespace Bradaren
 			strCmd = strCmd.Replace(Bradaren.Strings.CTablePlaceHolder, EducatorTableName);
 			strCmd = strCmd.Replace(Bradaren.Strings.CCondPlaceHolder, nEducatorID.ToString());
 
-			m_db.Command = strCmd;
+			db.Command = strCmd;
 
-			DataTable dtb = m_db.Execute();
+			DataTable dtb = db.Execute();
 			if (dtb == null)
 				return false;
 
@@ -181,69 +181,69 @@ namespace Bradaren
 		/// </summary>
 		public int AddEducator()
 		{
-			DataBaseEx m_db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
+			DataBaseEx db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
 
-			m_db.AddField(Bradaren.Strings.CIdName, Educator.ID);
-			m_db.AddField(Bradaren.Strings.cActive, Educator.Active);
-			m_db.AddField(Bradaren.Strings.cGroupID, Educator.GroupID);
-			m_db.AddField(Bradaren.Strings.cName, Educator.Name, -1);
-			m_db.AddField(Bradaren.Strings.cFamily, Educator.Family, -1);
-			m_db.AddField(Bradaren.Strings.cTel, Educator.Tel, -1);
-			m_db.AddField(Bradaren.Strings.cCellPhone, Educator.CellPhone, -1);
-			m_db.AddField(Bradaren.Strings.cIdentyNum, Educator.IdentyNum, -1);
-			m_db.AddField(Bradaren.Strings.cFatherName, Educator.FatherName, -1);
-			m_db.AddField(Bradaren.Strings.cBirthDate, Educator.BirthDate);
-			m_db.AddField(Bradaren.Strings.cBirthCity, Educator.BirthCity, -1);
-			m_db.AddField(Bradaren.Strings.cMarried, Educator.Married);
-			m_db.AddField(Bradaren.Strings.cEduDegree, Educator.EduDegree, -1);
-			m_db.AddField(Bradaren.Strings.cAddress, Educator.Address, -1); 
-			m_db.AddField(Bradaren.Strings.cNeccTel, Educator.NeccTel, -1);
-			m_db.AddField(Bradaren.Strings.cNationalID, Educator.NationalID, -1);
-			m_db.AddField(Bradaren.Strings.cSex, Educator.Sex);
-			m_db.AddField(Bradaren.Strings.cEducatorCode, Educator.EducatorCode, -1);
-			m_db.AddField(Bradaren.Strings.cEduCardID, Educator.EduCardID, -1);
-			m_db.AddField(Bradaren.Strings.cEndEduCardDate, Educator.EndEduCardDate);
-			m_db.AddField(Bradaren.Strings.cIntroID, Educator.IntroID, -1);
-			m_db.AddField(Bradaren.Strings.cEmployeeDate, Educator.EmployeeDate);
-			m_db.AddField(Bradaren.Strings.cInsuranceDate, Educator.InsuranceDate);
-			m_db.AddField(Bradaren.Strings.cCorporateType, Educator.CorporateType, -1);
-			m_db.AddField(Bradaren.Strings.cSocInsuranceID, Educator.SocInsuranceID, -1);
-			m_db.AddField(Bradaren.Strings.cCarType, Educator.CarType, -1);
-			m_db.AddField(Bradaren.Strings.cCarColor, Educator.CarColor, -1);
-			m_db.AddField(Bradaren.Strings.cCarNumber, Educator.CarNumber, -1);
-			m_db.AddField(Bradaren.Strings.cCarModel, Educator.CarModel, -1);
-			m_db.AddField(Bradaren.Strings.cInspectionDate, Educator.InspectionDate);
-			m_db.AddField(Bradaren.Strings.cDebit, Educator.Debit);
-			m_db.AddField(Bradaren.Strings.cCredit, Educator.Credit);
-			m_db.AddField(Bradaren.Strings.cAmountFee, Educator.AmountFee);
-			m_db.AddField(Bradaren.Strings.cEndWorkDate, Educator.EndWorkDate);
-			m_db.AddField(Bradaren.Strings.cEndWorkResult, Educator.EndWorkResult, -1);
-			m_db.AddField(Bradaren.Strings.cEMail, Educator.eMail, -1);
-			m_db.AddField(Bradaren.Strings.cWeb, Educator.Web, -1);
-			m_db.AddField(Bradaren.Strings.csalBase, Educator.salBase);
-			m_db.AddField(Bradaren.Strings.csalCarExpence, Educator.salCarExpence);
-			m_db.AddField(Bradaren.Strings.csalBenzene, Educator.salBenzene);
-			m_db.AddField(Bradaren.Strings.csalOvertimeWork, Educator.salOvertimeWork);
-			m_db.AddField(Bradaren.Strings.csalReward, Educator.salReward);
-			m_db.AddField(Bradaren.Strings.csalyExtend, Educator.salyExtend);
-			m_db.AddField(Bradaren.Strings.csalInsurance, Educator.salInsurance);
-			m_db.AddField(Bradaren.Strings.csalTax, Educator.salTax);
-			m_db.AddField(Bradaren.Strings.csalFractional, Educator.salFractional);
-			m_db.AddField(Bradaren.Strings.cWarningDate, Educator.WarningDate);
-			m_db.AddField(Bradaren.Strings.cWarningNum, Educator.WarningNum, -1);
-			m_db.AddField(Bradaren.Strings.cSendToLicCenetr, Educator.SendToLicCenetr);
-			m_db.AddField(Bradaren.Strings.cWorkDirectionPercent, Educator.WorkDirectionPercent);
+			db.AddField(Bradaren.Strings.CIdName, Educator.ID);
+			db.AddField(Bradaren.Strings.cActive, Educator.Active);
+			db.AddField(Bradaren.Strings.cGroupID, Educator.GroupID);
+			db.AddField(Bradaren.Strings.cName, Educator.Name, -1);
+			db.AddField(Bradaren.Strings.cFamily, Educator.Family, -1);
+			db.AddField(Bradaren.Strings.cTel, Educator.Tel, -1);
+			db.AddField(Bradaren.Strings.cCellPhone, Educator.CellPhone, -1);
+			db.AddField(Bradaren.Strings.cIdentyNum, Educator.IdentyNum, -1);
+			db.AddField(Bradaren.Strings.cFatherName, Educator.FatherName, -1);
+			db.AddField(Bradaren.Strings.cBirthDate, Educator.BirthDate);
+			db.AddField(Bradaren.Strings.cBirthCity, Educator.BirthCity, -1);
+			db.AddField(Bradaren.Strings.cMarried, Educator.Married);
+			db.AddField(Bradaren.Strings.cEduDegree, Educator.EduDegree, -1);
+			db.AddField(Bradaren.Strings.cAddress, Educator.Address, -1); 
+			db.AddField(Bradaren.Strings.cNeccTel, Educator.NeccTel, -1);
+			db.AddField(Bradaren.Strings.cNationalID, Educator.NationalID, -1);
+			db.AddField(Bradaren.Strings.cSex, Educator.Sex);
+			db.AddField(Bradaren.Strings.cEducatorCode, Educator.EducatorCode, -1);
+			db.AddField(Bradaren.Strings.cEduCardID, Educator.EduCardID, -1);
+			db.AddField(Bradaren.Strings.cEndEduCardDate, Educator.EndEduCardDate);
+			db.AddField(Bradaren.Strings.cIntroID, Educator.IntroID, -1);
+			db.AddField(Bradaren.Strings.cEmployeeDate, Educator.EmployeeDate);
+			db.AddField(Bradaren.Strings.cInsuranceDate, Educator.InsuranceDate);
+			db.AddField(Bradaren.Strings.cCorporateType, Educator.CorporateType, -1);
+			db.AddField(Bradaren.Strings.cSocInsuranceID, Educator.SocInsuranceID, -1);
+			db.AddField(Bradaren.Strings.cCarType, Educator.CarType, -1);
+			db.AddField(Bradaren.Strings.cCarColor, Educator.CarColor, -1);
+			db.AddField(Bradaren.Strings.cCarNumber, Educator.CarNumber, -1);
+			db.AddField(Bradaren.Strings.cCarModel, Educator.CarModel, -1);
+			db.AddField(Bradaren.Strings.cInspectionDate, Educator.InspectionDate);
+			db.AddField(Bradaren.Strings.cDebit, Educator.Debit);
+			db.AddField(Bradaren.Strings.cCredit, Educator.Credit);
+			db.AddField(Bradaren.Strings.cAmountFee, Educator.AmountFee);
+			db.AddField(Bradaren.Strings.cEndWorkDate, Educator.EndWorkDate);
+			db.AddField(Bradaren.Strings.cEndWorkResult, Educator.EndWorkResult, -1);
+			db.AddField(Bradaren.Strings.cEMail, Educator.eMail, -1);
+			db.AddField(Bradaren.Strings.cWeb, Educator.Web, -1);
+			db.AddField(Bradaren.Strings.csalBase, Educator.salBase);
+			db.AddField(Bradaren.Strings.csalCarExpence, Educator.salCarExpence);
+			db.AddField(Bradaren.Strings.csalBenzene, Educator.salBenzene);
+			db.AddField(Bradaren.Strings.csalOvertimeWork, Educator.salOvertimeWork);
+			db.AddField(Bradaren.Strings.csalReward, Educator.salReward);
+			db.AddField(Bradaren.Strings.csalyExtend, Educator.salyExtend);
+			db.AddField(Bradaren.Strings.csalInsurance, Educator.salInsurance);
+			db.AddField(Bradaren.Strings.csalTax, Educator.salTax);
+			db.AddField(Bradaren.Strings.csalFractional, Educator.salFractional);
+			db.AddField(Bradaren.Strings.cWarningDate, Educator.WarningDate);
+			db.AddField(Bradaren.Strings.cWarningNum, Educator.WarningNum, -1);
+			db.AddField(Bradaren.Strings.cSendToLicCenetr, Educator.SendToLicCenetr);
+			db.AddField(Bradaren.Strings.cWorkDirectionPercent, Educator.WorkDirectionPercent);
 			// The byte percentages are widened to int before being passed, matching the integer
 			// overload used for the other numeric columns.
-			m_db.AddField(Bradaren.Strings.cTreatPercent, (int)Educator.TreatPercent);
-			m_db.AddField(Bradaren.Strings.cTrainingPercent, (int)Educator.TrainingPercent);
-			m_db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, (int)Educator.FirstTimeAcceptPercent);
-			m_db.AddField(Bradaren.Strings.cRenewedAcceptPercent, (int)Educator.RenewedAcceptPercent);
-			m_db.AddField(Bradaren.Strings.cDescription, Educator.Description, -1);
-			m_db.AddField(Bradaren.Strings.cPhotoFilePath, Educator.PhotoFilePath, -1);
-			m_db.AddField(Bradaren.Strings.cAllowFemale, Educator.AllowFemale);
-			m_db.AddField(Bradaren.Strings.cCarID, Educator.CarID);
-			int nNewEducatorID = m_db.Insert();
+			db.AddField(Bradaren.Strings.cTreatPercent, (int)Educator.TreatPercent);
+			db.AddField(Bradaren.Strings.cTrainingPercent, (int)Educator.TrainingPercent);
+			db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, (int)Educator.FirstTimeAcceptPercent);
+			db.AddField(Bradaren.Strings.cRenewedAcceptPercent, (int)Educator.RenewedAcceptPercent);
+			db.AddField(Bradaren.Strings.cDescription, Educator.Description, -1);
+			db.AddField(Bradaren.Strings.cPhotoFilePath, Educator.PhotoFilePath, -1);
+			db.AddField(Bradaren.Strings.cAllowFemale, Educator.AllowFemale);
+			db.AddField(Bradaren.Strings.cCarID, Educator.CarID);
+			int nNewEducatorID = db.Insert();
 
 			// Any negative result from Insert is reported as -1, so callers only need to test for
 			// that one failure value.
@@ -264,68 +264,68 @@ namespace Bradaren
 		/// </summary>
 		public bool EditEducator()
 		{
-			DataBaseEx m_db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
-			m_db.AddField(Bradaren.Strings.CIdName, Educator.ID);
-			m_db.AddField(Bradaren.Strings.cActive, Educator.Active);
-			m_db.AddField(Bradaren.Strings.cGroupID, Educator.GroupID);
-			m_db.AddField(Bradaren.Strings.cName, Educator.Name, -1);
-			m_db.AddField(Bradaren.Strings.cFamily, Educator.Family, -1);
-			m_db.AddField(Bradaren.Strings.cTel, Educator.Tel, -1);
-			m_db.AddField(Bradaren.Strings.cCellPhone, Educator.CellPhone, -1);
-			m_db.AddField(Bradaren.Strings.cIdentyNum, Educator.IdentyNum, -1);
-			m_db.AddField(Bradaren.Strings.cFatherName, Educator.FatherName, -1);
-			m_db.AddField(Bradaren.Strings.cBirthDate, Educator.BirthDate);
-			m_db.AddField(Bradaren.Strings.cBirthCity, Educator.BirthCity, -1);
-			m_db.AddField(Bradaren.Strings.cMarried, Educator.Married);
-			m_db.AddField(Bradaren.Strings.cEduDegree, Educator.EduDegree, -1);
-			m_db.AddField(Bradaren.Strings.cAddress, Educator.Address, -1); 
-			m_db.AddField(Bradaren.Strings.cNeccTel, Educator.NeccTel, -1);
-			m_db.AddField(Bradaren.Strings.cNationalID, Educator.NationalID, -1);
-			m_db.AddField(Bradaren.Strings.cSex, Educator.Sex);
-			m_db.AddField(Bradaren.Strings.cEducatorCode, Educator.EducatorCode, -1);
-			m_db.AddField(Bradaren.Strings.cEduCardID, Educator.EduCardID, -1);
-			m_db.AddField(Bradaren.Strings.cEndEduCardDate, Educator.EndEduCardDate);
-			m_db.AddField(Bradaren.Strings.cIntroID, Educator.IntroID, -1);
-			m_db.AddField(Bradaren.Strings.cEmployeeDate, Educator.EmployeeDate);
-			m_db.AddField(Bradaren.Strings.cInsuranceDate, Educator.InsuranceDate);
-			m_db.AddField(Bradaren.Strings.cCorporateType, Educator.CorporateType, -1);
-			m_db.AddField(Bradaren.Strings.cSocInsuranceID, Educator.SocInsuranceID, -1);
-			m_db.AddField(Bradaren.Strings.cCarType, Educator.CarType, -1);
-			m_db.AddField(Bradaren.Strings.cCarColor, Educator.CarColor, -1);
-			m_db.AddField(Bradaren.Strings.cCarNumber, Educator.CarNumber, -1);
-			m_db.AddField(Bradaren.Strings.cCarModel, Educator.CarModel, -1);
-			m_db.AddField(Bradaren.Strings.cInspectionDate, Educator.InspectionDate);
-			m_db.AddField(Bradaren.Strings.cDebit, Educator.Debit);
-			m_db.AddField(Bradaren.Strings.cCredit, Educator.Credit);
-			m_db.AddField(Bradaren.Strings.cAmountFee, Educator.AmountFee);
-			m_db.AddField(Bradaren.Strings.cEndWorkDate, Educator.EndWorkDate);
-			m_db.AddField(Bradaren.Strings.cEndWorkResult, Educator.EndWorkResult, -1);
-			m_db.AddField(Bradaren.Strings.cEMail, Educator.eMail, -1);
-			m_db.AddField(Bradaren.Strings.cWeb, Educator.Web, -1);
-			m_db.AddField(Bradaren.Strings.csalBase, Educator.salBase);
-			m_db.AddField(Bradaren.Strings.csalCarExpence, Educator.salCarExpence);
-			m_db.AddField(Bradaren.Strings.csalBenzene, Educator.salBenzene);
-			m_db.AddField(Bradaren.Strings.csalOvertimeWork, Educator.salOvertimeWork);
-			m_db.AddField(Bradaren.Strings.csalReward, Educator.salReward);
-			m_db.AddField(Bradaren.Strings.csalyExtend, Educator.salyExtend);
-			m_db.AddField(Bradaren.Strings.csalInsurance, Educator.salInsurance);
-			m_db.AddField(Bradaren.Strings.csalTax, Educator.salTax);
-			m_db.AddField(Bradaren.Strings.csalFractional, Educator.salFractional);
-			m_db.AddField(Bradaren.Strings.cWarningDate, Educator.WarningDate);
-			m_db.AddField(Bradaren.Strings.cWarningNum, Educator.WarningNum, -1);
-			m_db.AddField(Bradaren.Strings.cSendToLicCenetr, Educator.SendToLicCenetr);
-			m_db.AddField(Bradaren.Strings.cWorkDirectionPercent, Educator.WorkDirectionPercent);
-			m_db.AddField(Bradaren.Strings.cTreatPercent, (int)Educator.TreatPercent);
-			m_db.AddField(Bradaren.Strings.cTrainingPercent, (int)Educator.TrainingPercent);
-			m_db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, (int)Educator.FirstTimeAcceptPercent);
-			m_db.AddField(Bradaren.Strings.cRenewedAcceptPercent, (int)Educator.RenewedAcceptPercent);
-			m_db.AddField(Bradaren.Strings.cDescription, Educator.Description, -1);
-			m_db.AddField(Bradaren.Strings.cPhotoFilePath, Educator.PhotoFilePath, -1);
-			m_db.AddField(Bradaren.Strings.cAllowFemale, Educator.AllowFemale);
-			m_db.AddField(Bradaren.Strings.cCarID, Educator.CarID);
+			DataBaseEx db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
+			db.AddField(Bradaren.Strings.CIdName, Educator.ID);
+			db.AddField(Bradaren.Strings.cActive, Educator.Active);
+			db.AddField(Bradaren.Strings.cGroupID, Educator.GroupID);
+			db.AddField(Bradaren.Strings.cName, Educator.Name, -1);
+			db.AddField(Bradaren.Strings.cFamily, Educator.Family, -1);
+			db.AddField(Bradaren.Strings.cTel, Educator.Tel, -1);
+			db.AddField(Bradaren.Strings.cCellPhone, Educator.CellPhone, -1);
+			db.AddField(Bradaren.Strings.cIdentyNum, Educator.IdentyNum, -1);
+			db.AddField(Bradaren.Strings.cFatherName, Educator.FatherName, -1);
+			db.AddField(Bradaren.Strings.cBirthDate, Educator.BirthDate);
+			db.AddField(Bradaren.Strings.cBirthCity, Educator.BirthCity, -1);
+			db.AddField(Bradaren.Strings.cMarried, Educator.Married);
+			db.AddField(Bradaren.Strings.cEduDegree, Educator.EduDegree, -1);
+			db.AddField(Bradaren.Strings.cAddress, Educator.Address, -1); 
+			db.AddField(Bradaren.Strings.cNeccTel, Educator.NeccTel, -1);
+			db.AddField(Bradaren.Strings.cNationalID, Educator.NationalID, -1);
+			db.AddField(Bradaren.Strings.cSex, Educator.Sex);
+			db.AddField(Bradaren.Strings.cEducatorCode, Educator.EducatorCode, -1);
+			db.AddField(Bradaren.Strings.cEduCardID, Educator.EduCardID, -1);
+			db.AddField(Bradaren.Strings.cEndEduCardDate, Educator.EndEduCardDate);
+			db.AddField(Bradaren.Strings.cIntroID, Educator.IntroID, -1);
+			db.AddField(Bradaren.Strings.cEmployeeDate, Educator.EmployeeDate);
+			db.AddField(Bradaren.Strings.cInsuranceDate, Educator.InsuranceDate);
+			db.AddField(Bradaren.Strings.cCorporateType, Educator.CorporateType, -1);
+			db.AddField(Bradaren.Strings.cSocInsuranceID, Educator.SocInsuranceID, -1);
+			db.AddField(Bradaren.Strings.cCarType, Educator.CarType, -1);
+			db.AddField(Bradaren.Strings.cCarColor, Educator.CarColor, -1);
+			db.AddField(Bradaren.Strings.cCarNumber, Educator.CarNumber, -1);
+			db.AddField(Bradaren.Strings.cCarModel, Educator.CarModel, -1);
+			db.AddField(Bradaren.Strings.cInspectionDate, Educator.InspectionDate);
+			db.AddField(Bradaren.Strings.cDebit, Educator.Debit);
+			db.AddField(Bradaren.Strings.cCredit, Educator.Credit);
+			db.AddField(Bradaren.Strings.cAmountFee, Educator.AmountFee);
+			db.AddField(Bradaren.Strings.cEndWorkDate, Educator.EndWorkDate);
+			db.AddField(Bradaren.Strings.cEndWorkResult, Educator.EndWorkResult, -1);
+			db.AddField(Bradaren.Strings.cEMail, Educator.eMail, -1);
+			db.AddField(Bradaren.Strings.cWeb, Educator.Web, -1);
+			db.AddField(Bradaren.Strings.csalBase, Educator.salBase);
+			db.AddField(Bradaren.Strings.csalCarExpence, Educator.salCarExpence);
+			db.AddField(Bradaren.Strings.csalBenzene, Educator.salBenzene);
+			db.AddField(Bradaren.Strings.csalOvertimeWork, Educator.salOvertimeWork);
+			db.AddField(Bradaren.Strings.csalReward, Educator.salReward);
+			db.AddField(Bradaren.Strings.csalyExtend, Educator.salyExtend);
+			db.AddField(Bradaren.Strings.csalInsurance, Educator.salInsurance);
+			db.AddField(Bradaren.Strings.csalTax, Educator.salTax);
+			db.AddField(Bradaren.Strings.csalFractional, Educator.salFractional);
+			db.AddField(Bradaren.Strings.cWarningDate, Educator.WarningDate);
+			db.AddField(Bradaren.Strings.cWarningNum, Educator.WarningNum, -1);
+			db.AddField(Bradaren.Strings.cSendToLicCenetr, Educator.SendToLicCenetr);
+			db.AddField(Bradaren.Strings.cWorkDirectionPercent, Educator.WorkDirectionPercent);
+			db.AddField(Bradaren.Strings.cTreatPercent, (int)Educator.TreatPercent);
+			db.AddField(Bradaren.Strings.cTrainingPercent, (int)Educator.TrainingPercent);
+			db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, (int)Educator.FirstTimeAcceptPercent);
+			db.AddField(Bradaren.Strings.cRenewedAcceptPercent, (int)Educator.RenewedAcceptPercent);
+			db.AddField(Bradaren.Strings.cDescription, Educator.Description, -1);
+			db.AddField(Bradaren.Strings.cPhotoFilePath, Educator.PhotoFilePath, -1);
+			db.AddField(Bradaren.Strings.cAllowFemale, Educator.AllowFemale);
+			db.AddField(Bradaren.Strings.cCarID, Educator.CarID);
 			// The condition is CCondition followed by the ID text, so CCondition must end where a
 			// number can follow it.
-			return m_db.Update(Strings.CCondition + Educator.ID.ToString());
+			return db.Update(Strings.CCondition + Educator.ID.ToString());
 		}
 		public static bool EditEducator(EducatorEntity entityEducator)
 		{
@@ -339,8 +339,8 @@ namespace Bradaren
 		/// </summary>
 		public bool RemoveEducator()
 		{
-			DataBaseEx m_db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
-			return m_db.Delete(Strings.CCondition + Educator.ID.ToString());
+			DataBaseEx db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
+			return db.Delete(Strings.CCondition + Educator.ID.ToString());
 		}
 		/// <summary>
 		/// Loads the full row first only to learn the ID; if the load fails the delete still runs
@@ -360,10 +360,10 @@ namespace Bradaren
 		/// </summary>
 		public bool ActivateEducator(bool bActivate)
 		{
-			DataBaseEx m_db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
+			DataBaseEx db = new DataBaseEx(EducatorTableName, DatabaseType, ConnectionString);
 
-			m_db.AddField(Bradaren.Strings.cActive, bActivate);
-			return m_db.Update(Bradaren.Strings.CCondition + Educator.ID.ToString());
+			db.AddField(Bradaren.Strings.cActive, bActivate);
+			return db.Update(Bradaren.Strings.CCondition + Educator.ID.ToString());
 		}
 		/// <summary>
 		/// Like RemoveEducator, this loads the whole row first, and a failed load still issues the

@@ -292,15 +292,14 @@ namespace Bradaren
 			};
             // A null strText throws here. The lowercasing makes the match case-insensitive.
             strText = strText.ToLower();
-            string tg = "";
             for (int i = 0; i <= aryTags.Length - 1; i++)
             {
-                tg = "<" + aryTags[i];
+                string strTag = "<" + aryTags[i];
                 // Each tag is tried with both a "<" prefix and a "/" prefix, anywhere in the text.
-                if (strText.IndexOf(tg) >= 0)
+                if (strText.IndexOf(strTag) >= 0)
                     return true;
-                tg = "/" + aryTags[i];
-                if ((strText.IndexOf(tg) >= 0))
+                strTag = "/" + aryTags[i];
+                if ((strText.IndexOf(strTag) >= 0))
                     return true;
             }
 
@@ -507,8 +506,6 @@ namespace Bradaren
                 throw new InvalidOperationException("Bradaren.Formatting.IsSafe()::: Memory allocator class is not allocated. You can allocate it by calling Nam_Base.AllocateMem(Memoryman64) first.");
             }
 
-            string lt;
-
             string[] lsCheck = { "%", "%" + "00", "[pwned]", "eval", "\\", "../", "/..",
 				"&amp", "WIN.INI", "system32", "winnt", "AND", "OR", "UNION", "ALL", "SELECT",
 				"INSERT", "CREATE", "DELETE", "DROP", "TABLE", "UPDATE", "-shUtdown", "/c", "echo",
@@ -517,14 +514,13 @@ namespace Bradaren
 				".cookie", ".exe", ".dll", ".bat", "/bin", ".sh", "run32exe", "exec", "CMD.EXE", "wget", "regedit"
 			};
 
-            lt = "";
             strText = strText.ToLower();
             foreach (string cmp in lsCheck)
             {
                 // Both sides are lowercased, so the upper-case entries in the list still match. An
                 // entry that is a plain word matches only a whole word, so "for" does not hold "or".
-                lt = cmp.ToLower();
-                if (Regex.IsMatch(lt, @"^\w+$") ? Regex.IsMatch(strText, @"\b" + lt + @"\b") : strText.IndexOf(lt) >= 0)
+                string strEntry = cmp.ToLower();
+                if (Regex.IsMatch(strEntry, @"^\w+$") ? Regex.IsMatch(strText, @"\b" + strEntry + @"\b") : strText.IndexOf(strEntry) >= 0)
                     return false;
             }
 

@@ -141,7 +141,7 @@ namespace Bradaren
             arrNumber[0] = strNumber;
 
 
-            SmsStatus smsStatue = new SmsStatus();
+            SmsStatus smsStatus = new SmsStatus();
 
             try
             {
@@ -162,22 +162,22 @@ namespace Bradaren
                 // value is not looked at in this method.
                 if (arrReceiveID != null)
                 {
-                    smsStatue.SmsInteractionStatus = SmsInteractionStatuses.Successful;
-                    smsStatue.ReceiveID = arrReceiveID;
-                    smsStatue.StatusID = arrSmsStatus;
+                    smsStatus.SmsInteractionStatus = SmsInteractionStatuses.Successful;
+                    smsStatus.ReceiveID = arrReceiveID;
+                    smsStatus.StatusID = arrSmsStatus;
                 }
                 else
                 {
-                    smsStatue.SmsInteractionStatus = SmsInteractionStatuses.Failed;
+                    smsStatus.SmsInteractionStatus = SmsInteractionStatuses.Failed;
                 }
 
                 // Nothing is written to the database here, unlike SendManage.
-                return smsStatue;
+                return smsStatus;
             }
             catch
             {
-                smsStatue.SmsInteractionStatus = SmsInteractionStatuses.Failed;
-                return smsStatue;
+                smsStatus.SmsInteractionStatus = SmsInteractionStatuses.Failed;
+                return smsStatus;
             }
         }
 

@@ -124,9 +124,9 @@ namespace Bradaren
         /// </summary>
         public static TeacherEntity GetTeacher(int nTeacherID)
         {
-            TeacherManagment m_TeacherManagment = new TeacherManagment(nTeacherID);
+            TeacherManagment teacherManagment = new TeacherManagment(nTeacherID);
 
-            return m_TeacherManagment.GetTeacher();
+            return teacherManagment.GetTeacher();
         }
 
         /// <summary>
@@ -166,9 +166,9 @@ namespace Bradaren
 
         public static int AddTeacher(TeacherEntity entityTeacher)
         {
-            TeacherManagment m_TeacherManagment = new TeacherManagment(entityTeacher);
+            TeacherManagment teacherManagment = new TeacherManagment(entityTeacher);
 
-            return m_TeacherManagment.AddTeacher();
+            return teacherManagment.AddTeacher();
         }
 
         /// <summary>
@@ -216,9 +216,9 @@ namespace Bradaren
 
         public static bool EditTeacher(TeacherEntity entityTeacher, bool updateAccount, bool updatePic, bool updateResume)
         {
-            TeacherManagment m_TeacherManagment = new TeacherManagment(entityTeacher);
+            TeacherManagment teacherManagment = new TeacherManagment(entityTeacher);
 
-            return m_TeacherManagment.EditTeacher(updateAccount, updatePic, updateResume);
+            return teacherManagment.EditTeacher(updateAccount, updatePic, updateResume);
         }
 
         public bool RemoveTeacher()
@@ -237,9 +237,9 @@ namespace Bradaren
             if (nTeacherID <= 0)
                 return false;
 
-            TeacherManagment m_TeacherManagment = new TeacherManagment(nTeacherID);
+            TeacherManagment teacherManagment = new TeacherManagment(nTeacherID);
 
-            return m_TeacherManagment.RemoveTeacher();
+            return teacherManagment.RemoveTeacher();
         }
 
         public bool ActivateTeacher(bool bActivate)
@@ -255,9 +255,9 @@ namespace Bradaren
             if (nTeacherID <= 0)
                 return false;
 
-            TeacherManagment m_TeacherManagment = new TeacherManagment(nTeacherID);
+            TeacherManagment teacherManagment = new TeacherManagment(nTeacherID);
 
-            return m_TeacherManagment.ActivateTeacher(bActivate);
+            return teacherManagment.ActivateTeacher(bActivate);
         }
 
         /// <summary>

@@ -108,9 +108,9 @@ namespace Bradaren
 
         public static TeacherWorktimeEntity GetTeacherWorktime(int nTeacherWorktimeID)
         {
-            TeacherWorktimeManagment m_TeacherWorktimeManagment = new TeacherWorktimeManagment(nTeacherWorktimeID);
+            TeacherWorktimeManagment teacherWorktimeManagment = new TeacherWorktimeManagment(nTeacherWorktimeID);
 
-            return m_TeacherWorktimeManagment.GetTeacherWorktime();
+            return teacherWorktimeManagment.GetTeacherWorktime();
         }
 
         /// <summary>
@@ -135,9 +135,9 @@ namespace Bradaren
 
         public static int AddTeacherWorktime(TeacherWorktimeEntity entityTeacherWorktime)
         {
-            TeacherWorktimeManagment m_TeacherWorktimeManagment = new TeacherWorktimeManagment(entityTeacherWorktime);
+            TeacherWorktimeManagment teacherWorktimeManagment = new TeacherWorktimeManagment(entityTeacherWorktime);
 
-            return m_TeacherWorktimeManagment.AddTeacherWorktime();
+            return teacherWorktimeManagment.AddTeacherWorktime();
         }
 
         /// <summary>
@@ -158,9 +158,9 @@ namespace Bradaren
 
         public static bool EditTeacherWorktime(TeacherWorktimeEntity entityTeacherWorktime)
         {
-            TeacherWorktimeManagment m_TeacherWorktimeManagment = new TeacherWorktimeManagment(entityTeacherWorktime);
+            TeacherWorktimeManagment teacherWorktimeManagment = new TeacherWorktimeManagment(entityTeacherWorktime);
 
-            return m_TeacherWorktimeManagment.EditTeacherWorktime();
+            return teacherWorktimeManagment.EditTeacherWorktime();
         }
 
         public bool RemoveTeacherWorktime()
@@ -175,9 +175,9 @@ namespace Bradaren
             if (nTeacherWorktimeID <= 0)
                 return false;
 
-            TeacherWorktimeManagment m_TeacherWorktimeManagment = new TeacherWorktimeManagment(nTeacherWorktimeID);
+            TeacherWorktimeManagment teacherWorktimeManagment = new TeacherWorktimeManagment(nTeacherWorktimeID);
 
-            return m_TeacherWorktimeManagment.RemoveTeacherWorktime();
+            return teacherWorktimeManagment.RemoveTeacherWorktime();
         }
 
         /// <summary>
@@ -225,9 +225,9 @@ namespace Bradaren
             if (nTeacherWorktimeID <= 0)
                 return false;
 
-            TeacherWorktimeManagment m_TeacherWorktimeManagment = new TeacherWorktimeManagment(nTeacherWorktimeID);
+            TeacherWorktimeManagment teacherWorktimeManagment = new TeacherWorktimeManagment(nTeacherWorktimeID);
 
-            return m_TeacherWorktimeManagment.ActivateTeacherWorktime(bActivate);
+            return teacherWorktimeManagment.ActivateTeacherWorktime(bActivate);
         }
 
         /// <summary>

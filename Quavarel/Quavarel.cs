@@ -150,17 +150,17 @@ namespace Quavarel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int AddPredefinedText()
 		{
-			DataBaseEx oDic = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
+			DataBaseEx oDataBase = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
 			// Text and Title are passed with -1, while the numeric and bool fields use the
 			// two-argument overload. The enums are stored as their integer values.
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66252), Text.Message, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66270), Formatting.ToInt32(Text.Party));
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66284), Text.Priority);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66304), Text.Title, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66318), Formatting.ToInt32(Text.MessageType));
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66348), Text.Editable);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66252), Text.Message, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66270), Formatting.ToInt32(Text.Party));
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66284), Text.Priority);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66304), Text.Title, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66318), Formatting.ToInt32(Text.MessageType));
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66348), Text.Editable);
 
-			int nResult = oDic.Insert();
+			int nResult = oDataBase.Insert();
 			if (nResult < 0)
 				return -1;
 
@@ -174,16 +174,16 @@ namespace Quavarel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool EditPredefinedText()
 		{
-			DataBaseEx oDic = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66368), Text.Message, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66386), Formatting.ToInt32(Text.Party));
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66400), Text.Priority);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66420), Text.Title, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66434), Formatting.ToInt32(Text.MessageType));
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66464), Text.Editable);
+			DataBaseEx oDataBase = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66368), Text.Message, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66386), Formatting.ToInt32(Text.Party));
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66400), Text.Priority);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66420), Text.Title, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66434), Formatting.ToInt32(Text.MessageType));
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66464), Text.Editable);
 			// The ID is appended to a fixed condition string, so the update depends on Text.ID
 			// being the key of an existing row.
-			return oDic.Update(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66484) + Text.ID.ToString());
+			return oDataBase.Update(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66484) + Text.ID.ToString());
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -200,14 +200,14 @@ namespace Quavarel
 			if (nPredefinedTextID <= 0)
 				return false;
 
-			DataBaseEx oDic = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
+			DataBaseEx oDataBase = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
 			string strCommand = a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66500);
 			// The table name and the ID are placed into the command template by plain text
 			// replacement. The ID is an int, so only digits and a sign can appear.
 			strCommand = strCommand.Replace(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66578), PredefinedTextTableName);
 			strCommand = strCommand.Replace(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66596), nPredefinedTextID.ToString());
-			oDic.Command = strCommand;
-			System.Data.DataTable dtblResult = oDic.Execute();
+			oDataBase.Command = strCommand;
+			System.Data.DataTable dtblResult = oDataBase.Execute();
 			if (dtblResult == null)
 				return false;
 			if (dtblResult.Rows.Count <= 0)
@@ -228,8 +228,8 @@ namespace Quavarel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool RemovePredefinedText()
 		{
-			DataBaseEx oDic = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
-			return oDic.Delete(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66732) + Text.ID.ToString());
+			DataBaseEx oDataBase = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
+			return oDataBase.Delete(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66732) + Text.ID.ToString());
 		}
 
 		/// <summary>
@@ -242,8 +242,8 @@ namespace Quavarel
 			if (nPredefinedTextID <= 0)
 				return false;
 
-			PredefinedTextManagment oP = new PredefinedTextManagment(nPredefinedTextID);
-			return oP.RemovePredefinedText();
+			PredefinedTextManagment oPredefinedText = new PredefinedTextManagment(nPredefinedTextID);
+			return oPredefinedText.RemovePredefinedText();
 		}
 
 		/// <summary>
@@ -253,19 +253,19 @@ namespace Quavarel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool IsAlreadyRegister()
 		{
-			DataBaseEx oDic = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
+			DataBaseEx oDataBase = new DataBaseEx(PredefinedTextTableName, DatabaseType, ConnectionString);
 			string strCommand = a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66746);
 			strCommand = strCommand.Replace(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66862), PredefinedTextTableName);
 			// Single quotes are doubled so that a message containing an apostrophe stays inside
 			// the SQL string literal. For example, it's becomes it''s.
 			strCommand = strCommand.Replace(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66880), Text.Message == null ? "" : Text.Message.Replace("'", "''"));
-			oDic.Command = strCommand;
+			oDataBase.Command = strCommand;
 			try
 			{
 				// The cast requires ExecuteScalar to return a boxed int. A null result, any other
 				// numeric type, or a database error lands in the catch block and reads as "not
 				// registered".
-				if ((int)oDic.ExecuteScalar() > 0)
+				if ((int)oDataBase.ExecuteScalar() > 0)
 					return true;
 				return false;
 			}
@@ -478,13 +478,13 @@ namespace Quavarel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int AddUserGroup()
 		{
-			DataBaseEx oDic = new DataBaseEx(TableName, DatabaseType, ConnectionString);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66928), UserGroup.Name, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66940), UserGroup.Priority);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66960), UserGroup.Permission, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66984), UserGroup.Priority);
+			DataBaseEx oDataBase = new DataBaseEx(TableName, DatabaseType, ConnectionString);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66928), UserGroup.Name, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66940), UserGroup.Priority);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66960), UserGroup.Permission, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(66984), UserGroup.Priority);
 
-			int nResult = oDic.Insert();
+			int nResult = oDataBase.Insert();
 			if (nResult < 0)
 				return -1;
 
@@ -494,13 +494,13 @@ namespace Quavarel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool EditUserGroup()
 		{
-			DataBaseEx oDic = new DataBaseEx(TableName, DatabaseType, ConnectionString);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67004), UserGroup.Name, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67016), UserGroup.Priority);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67036), UserGroup.Permission, -1);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67060), UserGroup.Priority);
+			DataBaseEx oDataBase = new DataBaseEx(TableName, DatabaseType, ConnectionString);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67004), UserGroup.Name, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67016), UserGroup.Priority);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67036), UserGroup.Permission, -1);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67060), UserGroup.Priority);
 			// Updates the row with UserGroup.ID. If UserGroup was never loaded, that ID is 0.
-			return oDic.Update(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67080) + UserGroup.ID.ToString());
+			return oDataBase.Update(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67080) + UserGroup.ID.ToString());
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -517,12 +517,12 @@ namespace Quavarel
 			if (nUserGroupID <= 0)
 				return false;
 
-			DataBaseEx oDic = new DataBaseEx(TableName, DatabaseType, ConnectionString);
+			DataBaseEx oDataBase = new DataBaseEx(TableName, DatabaseType, ConnectionString);
 			string strCommand = a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67096);
 			strCommand = strCommand.Replace(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67174), TableName);
 			strCommand = strCommand.Replace(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67192), nUserGroupID.ToString());
-			oDic.Command = strCommand;
-			System.Data.DataTable dtblResult = oDic.Execute();
+			oDataBase.Command = strCommand;
+			System.Data.DataTable dtblResult = oDataBase.Execute();
 			if (dtblResult == null)
 				return false;
 			if (dtblResult.Rows.Count <= 0)
@@ -544,16 +544,16 @@ namespace Quavarel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool SetPermission(string strPermission)
 		{
-			DataBaseEx oDic = new DataBaseEx(TableName, DatabaseType, ConnectionString);
-			oDic.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67268), strPermission, -1);
-			return oDic.Update(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67292) + UserGroup.ID.ToString());
+			DataBaseEx oDataBase = new DataBaseEx(TableName, DatabaseType, ConnectionString);
+			oDataBase.AddField(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67268), strPermission, -1);
+			return oDataBase.Update(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67292) + UserGroup.ID.ToString());
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool RemoveUserGroup()
 		{
-			DataBaseEx oDic = new DataBaseEx(TableName, DatabaseType, ConnectionString);
-			return oDic.Delete(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67308) + UserGroup.ID.ToString());
+			DataBaseEx oDataBase = new DataBaseEx(TableName, DatabaseType, ConnectionString);
+			return oDataBase.Delete(a.jlu9VlUx8l7734CVMZ.ZZjUuhaX4(67308) + UserGroup.ID.ToString());
 		}
 
 		/// <summary>
@@ -565,8 +565,8 @@ namespace Quavarel
 			if (nUserGroupID <= 0)
 				return false;
 
-			UserGroupManagment oP = new UserGroupManagment(nUserGroupID);
-			return oP.RemoveUserGroup();
+			UserGroupManagment oUserGroup = new UserGroupManagment(nUserGroupID);
+			return oUserGroup.RemoveUserGroup();
 		}
 	}
 

@@ -107,8 +107,8 @@ namespace Bradaren.LMS
 
         public static CourseStudentEntity GetCourseStudent(int nCourseStudentID)
         {
-            CourseStudentManagment CourseStudentManagment = new CourseStudentManagment(nCourseStudentID);
-            return CourseStudentManagment.GetCourseStudent();
+            CourseStudentManagment courseStudentManagment = new CourseStudentManagment(nCourseStudentID);
+            return courseStudentManagment.GetCourseStudent();
         }
 
         public int AddCourseStudent()
@@ -133,8 +133,8 @@ namespace Bradaren.LMS
 
         public static int AddCourseStudent(CourseStudentEntity entityCourseStudent)
         {
-            CourseStudentManagment CourseStudentManagment = new CourseStudentManagment(entityCourseStudent);
-            return CourseStudentManagment.AddCourseStudent();
+            CourseStudentManagment courseStudentManagment = new CourseStudentManagment(entityCourseStudent);
+            return courseStudentManagment.AddCourseStudent();
         }
 
         public bool EditCourseStudent()
@@ -155,8 +155,8 @@ namespace Bradaren.LMS
 
         public static bool EditCourseStudent(CourseStudentEntity entityCourseStudent)
         {
-            CourseStudentManagment CourseStudentManagment = new CourseStudentManagment(entityCourseStudent);
-            return CourseStudentManagment.EditCourseStudent();
+            CourseStudentManagment courseStudentManagment = new CourseStudentManagment(entityCourseStudent);
+            return courseStudentManagment.EditCourseStudent();
         }
 
         public bool RemoveCourseStudent()
@@ -171,8 +171,8 @@ namespace Bradaren.LMS
                 return false;
             // The row is loaded first only to get its ID; if nothing loads, the delete runs
             // against "ID=0".
-            CourseStudentManagment CourseStudentManagment = new CourseStudentManagment(nCourseStudentID);
-            return CourseStudentManagment.RemoveCourseStudent();
+            CourseStudentManagment courseStudentManagment = new CourseStudentManagment(nCourseStudentID);
+            return courseStudentManagment.RemoveCourseStudent();
         }
 
         public static bool RemoveStudentCourses(int studentID, int courseID = 0)
@@ -202,8 +202,8 @@ namespace Bradaren.LMS
         {
             if (nCourseStudentID <= 0)
                 return false;
-            CourseStudentManagment CourseStudentManagment = new CourseStudentManagment(nCourseStudentID);
-            return CourseStudentManagment.ActivateCourseStudent(bActivate);
+            CourseStudentManagment courseStudentManagment = new CourseStudentManagment(nCourseStudentID);
+            return courseStudentManagment.ActivateCourseStudent(bActivate);
         }
 
         public bool SetConfirmed(bool bConfirmed)

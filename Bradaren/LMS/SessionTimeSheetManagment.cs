@@ -152,9 +152,9 @@ namespace Bradaren.LMS
         
         public static SessionTimeSheetEntity GetSessionTimeSheet(int nSessionTimeSheetID)
         {
-            SessionTimeSheetManagment SessionTimeSheetManagment = new SessionTimeSheetManagment(nSessionTimeSheetID);
+            SessionTimeSheetManagment sessionTimeSheetManagment = new SessionTimeSheetManagment(nSessionTimeSheetID);
 
-            return SessionTimeSheetManagment.GetSessionTimeSheet();
+            return sessionTimeSheetManagment.GetSessionTimeSheet();
         }
 
         public int AddSessionTimeSheet()
@@ -177,21 +177,21 @@ namespace Bradaren.LMS
             dbControl.AddField("HasScore", SessionTimeSheet.HasScore);
             dbControl.AddField("ScoreDateTime", SessionTimeSheet.ScoreDateTime);
 
-            int n = dbControl.Insert();
+            int nSessionTimeSheetID = dbControl.Insert();
 
-            if (n < 0)
+            if (nSessionTimeSheetID < 0)
             {
                 return -1;
             }
 
-            return n;
+            return nSessionTimeSheetID;
         }
         
         public static int AddSessionTimeSheet(SessionTimeSheetEntity entitySessionTimeSheet)
         {
-            SessionTimeSheetManagment SessionTimeSheetManagment = new SessionTimeSheetManagment(entitySessionTimeSheet);
+            SessionTimeSheetManagment sessionTimeSheetManagment = new SessionTimeSheetManagment(entitySessionTimeSheet);
 
-            return SessionTimeSheetManagment.AddSessionTimeSheet();
+            return sessionTimeSheetManagment.AddSessionTimeSheet();
         }
 
         public bool EditSessionTimeSheet()
@@ -219,9 +219,9 @@ namespace Bradaren.LMS
         
         public static bool EditSessionTimeSheet(SessionTimeSheetEntity entitySessionTimeSheet)
         {
-            SessionTimeSheetManagment SessionTimeSheetManagment = new SessionTimeSheetManagment(entitySessionTimeSheet);
+            SessionTimeSheetManagment sessionTimeSheetManagment = new SessionTimeSheetManagment(entitySessionTimeSheet);
 
-            return SessionTimeSheetManagment.EditSessionTimeSheet();
+            return sessionTimeSheetManagment.EditSessionTimeSheet();
         }
         
         public bool RemoveSessionTimeSheet()
@@ -296,9 +296,9 @@ namespace Bradaren.LMS
                 return false;
             }
 
-            SessionTimeSheetManagment SessionTimeSheetManagment = new SessionTimeSheetManagment(nSessionTimeSheetID);
+            SessionTimeSheetManagment sessionTimeSheetManagment = new SessionTimeSheetManagment(nSessionTimeSheetID);
             
-            return SessionTimeSheetManagment.RemoveSessionTimeSheet();
+            return sessionTimeSheetManagment.RemoveSessionTimeSheet();
         }
 
         public bool ActivateSessionTimeSheet(bool bActivate)
@@ -317,9 +317,9 @@ namespace Bradaren.LMS
                 return false;
             }
 
-            SessionTimeSheetManagment SessionTimeSheetManagment = new SessionTimeSheetManagment(nSessionTimeSheetID);
+            SessionTimeSheetManagment sessionTimeSheetManagment = new SessionTimeSheetManagment(nSessionTimeSheetID);
 
-            return SessionTimeSheetManagment.ActivateSessionTimeSheet(bActivate);
+            return sessionTimeSheetManagment.ActivateSessionTimeSheet(bActivate);
         }
 
         public static bool SetClientID(int nID, int nClientID, int StatusID = -1)

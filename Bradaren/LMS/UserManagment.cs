@@ -115,10 +115,10 @@ namespace Bradaren.LMS
             try
             {
                 command.Connection.Open();
-                object o = command.ExecuteScalar();
-                if (o == null)
+                object objUserID = command.ExecuteScalar();
+                if (objUserID == null)
                     return false;
-                SetUser(Formatting.ToInt32(o));
+                SetUser(Formatting.ToInt32(objUserID));
                 return true;
             }
             catch
