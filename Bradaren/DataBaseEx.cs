@@ -633,7 +633,6 @@ namespace Bradaren
             }
 
             object _result = null;
-            DataTable _dtTemp = new DataTable();
             if (String.IsNullOrEmpty(this.ConnectionString))
             {
                 return null;

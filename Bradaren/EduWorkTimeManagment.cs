@@ -234,7 +234,6 @@ namespace Bradaren
         public static EducatorHours[] GetHours(double nStartTime, EducatorWorkTimeRestTypes typeRest, double dRestAfter = 0)//dRestAfter == 0.8 hour= 48 mintue
         {
             System.Collections.ArrayList arrHours = new System.Collections.ArrayList();
-            EducatorHours ehHour = new EducatorHours();
             int nHourCount = 8;
            
             if (typeRest == EducatorWorkTimeRestTypes.NoRest)
@@ -244,7 +243,7 @@ namespace Bradaren
             bool IsRest = true;
             for (int i = 0; i < nHourCount; i++)
             {
-                ehHour = new EducatorHours();
+                EducatorHours ehHour = new EducatorHours();
                 ehHour.StartTime = dSlotStart;
                 ehHour.FinishTime = ehHour.StartTime + 2;
                 // Educator gets the rest at the fourth position

@@ -235,10 +235,10 @@ namespace Bradaren
 			db.AddField(Bradaren.Strings.cWorkDirectionPercent, Educator.WorkDirectionPercent);
 			// The byte percentages are widened to int before being passed, matching the integer
 			// overload used for the other numeric columns.
-			db.AddField(Bradaren.Strings.cTreatPercent, (int)Educator.TreatPercent);
-			db.AddField(Bradaren.Strings.cTrainingPercent, (int)Educator.TrainingPercent);
-			db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, (int)Educator.FirstTimeAcceptPercent);
-			db.AddField(Bradaren.Strings.cRenewedAcceptPercent, (int)Educator.RenewedAcceptPercent);
+			db.AddField(Bradaren.Strings.cTreatPercent, Educator.TreatPercent);
+			db.AddField(Bradaren.Strings.cTrainingPercent, Educator.TrainingPercent);
+			db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, Educator.FirstTimeAcceptPercent);
+			db.AddField(Bradaren.Strings.cRenewedAcceptPercent, Educator.RenewedAcceptPercent);
 			db.AddField(Bradaren.Strings.cDescription, Educator.Description, -1);
 			db.AddField(Bradaren.Strings.cPhotoFilePath, Educator.PhotoFilePath, -1);
 			db.AddField(Bradaren.Strings.cAllowFemale, Educator.AllowFemale);
@@ -315,10 +315,10 @@ namespace Bradaren
 			db.AddField(Bradaren.Strings.cWarningNum, Educator.WarningNum, -1);
 			db.AddField(Bradaren.Strings.cSendToLicCenetr, Educator.SendToLicCenetr);
 			db.AddField(Bradaren.Strings.cWorkDirectionPercent, Educator.WorkDirectionPercent);
-			db.AddField(Bradaren.Strings.cTreatPercent, (int)Educator.TreatPercent);
-			db.AddField(Bradaren.Strings.cTrainingPercent, (int)Educator.TrainingPercent);
-			db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, (int)Educator.FirstTimeAcceptPercent);
-			db.AddField(Bradaren.Strings.cRenewedAcceptPercent, (int)Educator.RenewedAcceptPercent);
+			db.AddField(Bradaren.Strings.cTreatPercent, Educator.TreatPercent);
+			db.AddField(Bradaren.Strings.cTrainingPercent, Educator.TrainingPercent);
+			db.AddField(Bradaren.Strings.cFirstTimeAcceptPercent, Educator.FirstTimeAcceptPercent);
+			db.AddField(Bradaren.Strings.cRenewedAcceptPercent, Educator.RenewedAcceptPercent);
 			db.AddField(Bradaren.Strings.cDescription, Educator.Description, -1);
 			db.AddField(Bradaren.Strings.cPhotoFilePath, Educator.PhotoFilePath, -1);
 			db.AddField(Bradaren.Strings.cAllowFemale, Educator.AllowFemale);

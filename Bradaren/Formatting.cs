@@ -577,7 +577,7 @@ namespace Bradaren
             string strNumber = nNumber.ToString();
             // The minus sign counts toward the width and stays in front. For example, -5 padded to 3
             // gives "-05".
-            int iLength = nDigits - strNumber.ToString().Length;
+            int iLength = nDigits - strNumber.Length;
             if (nDigits <= 0)
             {
                 return strNumber;

@@ -89,17 +89,11 @@ namespace Bradaren
         /// </summary>
         public SmsInteraction()
         {
-            // The fields are set directly and then again through the properties; both give the
-            // same empty values, and the old panel is the default.
+            // The old panel is the default.
             this.m_PanelType = SmsPanelTypes.OldPanel;
             this.m_strUsername = "";
             this.m_strPassword = "";
             this.m_strSmsCenterNumber = "";
-
-
-            this.Username = "";
-            this.Password = "";
-            this.LineNumber = "";
         }
 
         /// <summary>
@@ -111,10 +105,6 @@ namespace Bradaren
         /// <param name="panelType">Which panel is used for Sms sending (old panel or new panel)</param>
         public SmsInteraction(string strUsername, string strPassword, string strSmsCenterNumber, SmsPanelTypes panelType)
         {
-            this.m_PanelType = SmsPanelTypes.OldPanel;
-            this.m_strUsername = "";
-            this.m_strPassword = "";
-            this.m_strSmsCenterNumber = "";
             this.Username = strUsername;
             this.Password = strPassword;
             this.LineNumber = strSmsCenterNumber;
@@ -137,8 +127,7 @@ namespace Bradaren
 
             // The services take an array of numbers, so the single number is wrapped in a
             // one-element array.
-            string[] arrNumber = new string[] { "" };
-            arrNumber[0] = strNumber;
+            string[] arrNumber = new string[] { strNumber };
 
 
             SmsStatus smsStatus = new SmsStatus();

@@ -103,7 +103,6 @@ namespace Bradaren
             DatabaseType = dbType;
             ConnectionString = strConnectionString;
             MessagesTableName = strSendtablename;
-            Sms = new SmsEntity();
         }
 
         public SmsManagment(SmsEntity elmSms, DatabaseTypes dbType, string strConnectionString, string strSendtablename)
@@ -406,10 +405,9 @@ namespace Bradaren
             int nTotal = Sms.Message.Length;
             // nSpecialChars is counted but does not enter the result.
             int nSpecialChars = Formatting.CharCount(Sms.Message, SmsManagment.m_cstrSmsSpecialChar);
-            int SmsCount = 1;
-            SmsCount = Convert.ToInt32(Math.Ceiling((double)nTotal / (double)nSmsMaxLength));
-            sp.SmsCount = SmsCount;
-            sp.RemainChars = SmsCount * nSmsMaxLength - nTotal;
+            int nSmsCount = Convert.ToInt32(Math.Ceiling((double)nTotal / nSmsMaxLength));
+            sp.SmsCount = nSmsCount;
+            sp.RemainChars = nSmsCount * nSmsMaxLength - nTotal;
             sp.TotalChars = nTotal;
             return sp;
         }

@@ -104,8 +104,6 @@ namespace Bradaren
                 AppParameters.SwitchAssemblyAssociation();
 
                 this.m_entityTimeSheet = new TimeSheetEntity();
-                // The second assignment replaces the first, and both leave a fresh empty entity.
-                this.m_entityTimeSheet = new TimeSheetEntity();
             }
 
 
@@ -213,9 +211,9 @@ namespace Bradaren
                 // UserID is always written as 0, whatever the entity holds.
                 db.AddField("UserID", 0);
                 db.AddField("Date", this.TimeSheet.Date);
-                db.AddField("TransactID", (int)this.TimeSheet.TransactID);
-                db.AddField("StartTime", (int)this.TimeSheet.StartTime);
-                db.AddField("EndTime", (int)this.TimeSheet.EndTime);
+                db.AddField("TransactID", this.TimeSheet.TransactID);
+                db.AddField("StartTime", this.TimeSheet.StartTime);
+                db.AddField("EndTime", this.TimeSheet.EndTime);
                 // The -1 argument is passed through to DataBaseEx together with the text fields.
                 db.AddField("Description", this.TimeSheet.Description, -1);
                 db.AddField("StudentName", this.TimeSheet.StudentName, -1);
@@ -248,9 +246,9 @@ namespace Bradaren
                 // As in AddTimeSheet, UserID is reset to 0 on every edit.
                 db.AddField("UserID", 0);
                 db.AddField("Date", this.TimeSheet.Date);
-                db.AddField("TransactID", (int)this.TimeSheet.TransactID);
-                db.AddField("StartTime", (int)this.TimeSheet.StartTime);
-                db.AddField("EndTime", (int)this.TimeSheet.EndTime);
+                db.AddField("TransactID", this.TimeSheet.TransactID);
+                db.AddField("StartTime", this.TimeSheet.StartTime);
+                db.AddField("EndTime", this.TimeSheet.EndTime);
                 db.AddField("Description", this.TimeSheet.Description, -1);
                 db.AddField("StudentName", this.TimeSheet.StudentName, -1);
                 db.AddField("Active", this.TimeSheet.Active);

@@ -69,9 +69,6 @@ namespace Quavarel
 			m_dbType = AppParameters.DatabaseType;
 			m_strConnectionString = AppParameters.ConnectionString;
 			m_strPredefinedTextTableName = AppParameters.PredefinedTextTableName;
-			// The entity set two lines above is replaced by another empty one. Either way, Text is
-			// never null after this constructor.
-			Text = new PredefinedTextEntity();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -111,7 +108,6 @@ namespace Quavarel
 			DatabaseType = dbType;
 			ConnectionString = strConnectionString;
 			PredefinedTextTableName = strPredefinedTextTableName;
-			Text = new PredefinedTextEntity();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

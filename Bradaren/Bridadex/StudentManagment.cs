@@ -226,7 +226,7 @@ namespace Bradaren.Bridadex
             db.AddField("Fee", Student.TheoryFee);
             db.AddField("PictureFile", Student.PhotoFilePath, -1);
             db.AddField("Class_ID", Student.ClassID);
-            db.AddField("MilitaryStatus", (int)Student.MilitaryStatus);
+            db.AddField("MilitaryStatus", Student.MilitaryStatus);
             db.AddField("AcceptTheory", Student.AcptTheory);
             db.AddField("AcceptTheoryDate", Student.AcptTheoryDate);
             db.AddField("TSAllow", Student.TSAllow);
@@ -238,8 +238,8 @@ namespace Bradaren.Bridadex
             db.AddField("AcceptFinalDate", Student.AcptFinalDate);
             db.AddField("Description", Student.Description, -1);
             db.AddField("MainEdu_ID", Student.MainEduID);
-            db.AddField("ExcRetry", (int)Student.ExcRetry);
-            db.AddField("TheoRetry", (int)Student.TheoRetry);
+            db.AddField("ExcRetry", Student.ExcRetry);
+            db.AddField("TheoRetry", Student.TheoRetry);
             db.AddField("Dispence", Student.Dispence);
 
             if (db.Insert() < 0)
@@ -294,7 +294,7 @@ namespace Bradaren.Bridadex
             db.AddField("Fee", Student.TheoryFee);
             db.AddField("PictureFile", Student.PhotoFilePath, -1);
             db.AddField("Class_ID", Student.ClassID);
-            db.AddField("MilitaryStatus", (int)Student.MilitaryStatus);
+            db.AddField("MilitaryStatus", Student.MilitaryStatus);
             db.AddField("AcceptTheory", Student.AcptTheory);
             db.AddField("AcceptTheoryDate", Student.AcptTheoryDate);
             db.AddField("TSAllow", Student.TSAllow);
@@ -306,8 +306,8 @@ namespace Bradaren.Bridadex
             db.AddField("AcceptFinalDate", Student.AcptFinalDate);
             db.AddField("Description", Student.Description, -1);
             db.AddField("MainEdu_ID", Student.MainEduID);
-            db.AddField("ExcRetry", (int)Student.ExcRetry);
-            db.AddField("TheoRetry", (int)Student.TheoRetry);
+            db.AddField("ExcRetry", Student.ExcRetry);
+            db.AddField("TheoRetry", Student.TheoRetry);
             db.AddField("Dispence", Student.Dispence);
 
             // The key is an int, so building the condition by concatenation puts only digits into

@@ -133,7 +133,7 @@ namespace Bradaren.Bridadex
                 // EduName is the only field given the extra -1 argument.
                 database.AddField("EduName", StudentTheoSession.EduName, -1);
                 database.AddField("Date", StudentTheoSession.Date);
-                database.AddField("Status", (int)StudentTheoSession.Status);
+                database.AddField("Status", StudentTheoSession.Status);
                 database.AddField("Type", StudentTheoSession.Type);
                 // Insert results below zero become -1; any exception becomes -2; otherwise the new
                 // id is returned.
@@ -166,7 +166,7 @@ namespace Bradaren.Bridadex
             database.AddField("ClassID", StudentTheoSession.ClassID);
             database.AddField("EduName", StudentTheoSession.EduName, -1);
             database.AddField("Date", StudentTheoSession.Date);
-            database.AddField("Status", (int)StudentTheoSession.Status);
+            database.AddField("Status", StudentTheoSession.Status);
             database.AddField("Type", StudentTheoSession.Type);
             // The row is matched by the entity's ID, so ID must be set before calling; the ID
             // column itself is also rewritten with the same value.

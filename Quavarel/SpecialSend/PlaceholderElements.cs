@@ -17,10 +17,6 @@ namespace Quavarel.SpecialSend
         public PlaceholderElements(Parties party, string title, string databseFileldName, DataTypes type,
             string param = "")
         {
-            Title = "";
-            DatabseFiledName = "";
-            Parameter = "";
-
             Party = party;
             Title = title;
             DatabseFiledName = databseFileldName;
