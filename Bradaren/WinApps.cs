@@ -455,13 +455,13 @@ namespace Bradaren
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string SelectedItemValue(this ListBox lbCobntrol)
+        public static string SelectedItemValue(this ListBox lbControl)
         {
-            if (lbCobntrol.Items.Count == 0)
+            if (lbControl.Items.Count == 0)
                 return "";
-            if (lbCobntrol.SelectedItem == null)
+            if (lbControl.SelectedItem == null)
                 return "";
-            return ((ListItems)lbCobntrol.SelectedItem).Value.ToString();
+            return ((ListItems)lbControl.SelectedItem).Value.ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -635,11 +635,11 @@ namespace Bradaren
             FtpWebRequest request = (FtpWebRequest)WebRequest.Create(to_uri);
             request.Method = WebRequestMethods.Ftp.UploadFile;
             request.Credentials = new NetworkCredential(user_name, password);
-            var asciiBytes = Encoding.UTF8.GetBytes(text);
-            request.ContentLength = asciiBytes.Length;
+            var textBytes = Encoding.UTF8.GetBytes(text);
+            request.ContentLength = textBytes.Length;
             using (Stream request_stream = request.GetRequestStream())
             {
-                request_stream.Write(asciiBytes, 0, asciiBytes.Length);
+                request_stream.Write(textBytes, 0, textBytes.Length);
                 request_stream.Close();
             }
         }
